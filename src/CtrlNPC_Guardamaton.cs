@@ -1,0 +1,30 @@
+using UnityEngine;
+
+/// <summary>
+/// Removes or re-adds the NPC_Guardamaton on this object.
+/// </summary>
+public class CtrlNPC_Guardamaton : MonoBehaviour
+{
+    public NPC_Guardamaton Guardamaton;
+    public static CtrlNPC_Guardamaton Instance;
+    void Awake()
+    {
+        if (Instance == null)
+            Instance = this;
+    }
+	void Start ()
+	{
+	    Guardamaton = gameObject.GetComponent<NPC_Guardamaton>();
+    }
+    public void Destroy_NPCWelkScientist()
+    {
+        // The cached reference is not refreshed after Add, so a second destroy targets the removed
+        // component.
+        Destroy(Guardamaton);
+    }
+    public void Add_NPCWelkScientist()
+    {
+        gameObject.AddComponent<NPC_Guardamaton>();
+
+    }
+}

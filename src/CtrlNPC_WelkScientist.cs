@@ -1,0 +1,30 @@
+using UnityEngine;
+
+/// <summary>
+/// Removes or re-adds NPC_WelkScientist on this object.
+/// </summary>
+public class CtrlNPC_WelkScientist : MonoBehaviour
+{
+    public NPC_WelkScientist WelkScientist;
+    public static CtrlNPC_WelkScientist Instance;
+    void Awake()
+    {
+        if (Instance == null)
+            Instance = this;
+    }
+    // Use this for initialization
+    void Start()
+    {
+        WelkScientist = gameObject.GetComponent<NPC_WelkScientist>();
+    }
+    public void Destroy_NPCWelkScientist()
+    {
+        // Only the component cached in Start is destroyed. A component added later by Add stays.
+        Destroy(WelkScientist);
+    }
+    public void Add_NPCWelkScientist()
+    {
+        gameObject.AddComponent<NPC_WelkScientist>();
+
+    }
+}

@@ -1,0 +1,31 @@
+using UnityEngine;
+
+public class DRAMERIO_GetSceneInfor : MonoBehaviour
+{
+	private Transform Trans;
+	private Transform Cube1_Trans;
+	private Transform Cube2_Trans;
+	private Vector3 localPosition1;
+	private Vector3 localPosition2;    
+	private Vector3 midPosition;
+	public GameObject characters;
+	// Use this for initialization
+	void Start () {
+		Trans = transform;
+		Cube1_Trans=transform.FindChild("Cube1");
+		Cube2_Trans=transform.FindChild("Cube2");
+		// World positions of the two child markers; the names must match exactly or FindChild
+		// finds nothing.
+		localPosition1=Cube1_Trans.position;
+		localPosition2=Cube2_Trans.position;
+
+		midPosition=(localPosition1+localPosition2)/2;
+		CtrlCam.middlePosition=midPosition;
+		// Cube1's offset from the midpoint is mirrored, so the order of the cubes does not matter:
+		// x 2 and 10 give a midpoint of 6 and limits 2..10.
+		CtrlCam.left_Limit=midPosition.x-Mathf.Abs(midPosition.x-localPosition1.x);
+		CtrlCam.right_Limit=midPosition.x+Mathf.Abs(midPosition.x-localPosition1.x);
+		CtrlCam.forward_Limit=midPosition.z+Mathf.Abs(midPosition.z-localPosition1.z);
+		CtrlCam.back_Limit=midPosition.z-Mathf.Abs(midPosition.z-localPosition1.z);
+	}
+}

@@ -1,0 +1,150 @@
+using UnityEngine;
+using System.Collections;
+/// <summary>
+/// Fades three logos in turn, centred on this object, then opens the menu scene.
+/// </summary>
+public class LogoJidi : MonoBehaviour {
+
+    public Texture[] texs;
+    public GUITexture logo;
+    public Vector2 size0;
+    public Vector2 size1;
+    public Vector2 size2;
+
+    private float SCwidth = 0;
+    private float SCheight = 0;
+    private float LGwidth = 0;
+    private float LGheight = 0;
+
+    private float px = 0;
+    private float py = 0;
+    public float f1 = 0.8f;
+    public float f2 = 0.8f;
+    public float f3 = 0.45f;
+
+    Color color = new Color(1, 1, 1, 0);
+    Color color2 = new Color(1, 1, 1, 1);
+
+    void Awake() {
+        color = new Color(logo.color.r, logo.color.g, logo.color.b, 0);
+        color2 = new Color(logo.color.r, logo.color.g, logo.color.b, 1);
+    }
+
+    /// <summary>
+    /// Index must be 0 to 2 and within texs. The chosen size's y must be nonzero.
+    /// </summary>
+    void SetSize(int index) {
+        float sloope = 0;
+        if (index == 0)
+        {
+            sloope = size0.x / size0.y;
+        }
+        else if (index == 1) {
+            sloope = size1.x / size1.y;
+        }
+        else if (index == 2) {
+            sloope = size2.x / size2.y;
+        }
+        logo.texture = texs[index];
+        logo.color = logo.color;	//reSet
+
+        //size
+        SCwidth = Screen.width;
+        SCheight = Screen.height;
+
+        if (index == 0)
+        {
+            LGwidth = SCwidth * f1;
+        }
+        else if (index == 1)
+        {
+            LGwidth = SCwidth * f2;
+        }
+        else if (index == 2)
+        {
+            LGwidth = SCwidth * f3;
+        }
+        // The negative half-size inset centres the image on the object. Example: 1280 px, f1 0.8
+        // and size0 16x9 give 1024x576, inset (-512, -288).
+        LGheight = LGwidth / sloope;
+        px = LGwidth / 2;
+        py = LGheight / 2;
+        logo.pixelInset = new Rect(-px, -py, LGwidth, LGheight);
+    }
+
+
+    IEnumerator Start() {
+
+        int _i = 0;
+
+        //1
+        SetSize(0);
+
+        StartCoroutine(Fade(color, color2, 0.01f));
+
+        yield return new WaitForSeconds(3);
+
+        StartCoroutine(Fade(color2, color, 0.1f));
+
+        yield return new WaitForSeconds(2);
+
+        //2
+        SetSize(1);
+
+        StartCoroutine(Fade(color, color2, 0.01f));
+
+        yield return new WaitForSeconds(3);
+
+        StartCoroutine(Fade(color2, color, 0.1f));
+
+        yield return new WaitForSeconds(1);
+
+
+
+        //3
+        SetSize(2);
+
+        // The third logo gets 2 s before fading out, one second less than the first two.
+        StartCoroutine(Fade(color, color2, 0.01f));
+
+        yield return new WaitForSeconds(2);
+
+        StartCoroutine(Fade(color2, color, 0.1f));
+
+        yield return new WaitForSeconds(1);
+
+
+        // goto game now
+        PlayMovies();
+
+    }
+
+    void PlayMovies()
+    {
+        // Only the key's presence is read, so the movie plays only while the key is absent.
+        if (!PlayerPrefs.HasKey("isStartPlay"))
+        {
+            PlayerPrefs.SetInt("isStartPlay", 2);
+            Handheld.PlayFullScreenMovie("movies.mp4", Color.black, FullScreenMovieControlMode.Full);
+            Application.LoadLevel("Menu");
+            
+        }
+        else
+        {
+            Application.LoadLevel("Menu");
+        }
+    }
+
+    /// <summary>
+    /// Ends only once a compares equal to b. Each fixed step closes speed of the remaining gap.
+    /// </summary>
+    IEnumerator Fade(Color a, Color b, float speed)
+    {
+        while (a != b)
+        {
+            yield return new WaitForFixedUpdate();
+            a = Color.Lerp(a, b, speed);
+            logo.color = a;
+        }
+    }
+}

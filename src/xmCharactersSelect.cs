@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class xmCharactersSelect : MonoBehaviour
+{
+
+    void Start()
+    {
+    }
+
+    void Update()
+    {
+
+    }
+
+}

@@ -1,0 +1,40 @@
+using UnityEngine;
+
+/// <summary>
+/// The idol count is hidden in chapter 5. Start shows the crystal count, and the first refresh a
+/// second later replaces it with "stars/max" for the chapter.
+/// </summary>
+public class xmCurrentLevelIdols : MonoBehaviour {
+    public dfLabel idolLabel;
+    private float time;
+    private float gapTime = 1f;
+	// Use this for initialization
+	void Start () {
+        if (idolLabel == null)
+        {
+            idolLabel = GetComponent<dfLabel>();
+        }
+        if (xmGameData.selectChapterNum == 5)
+        {
+            idolLabel.IsVisible = false;
+        }
+        else
+        {
+            idolLabel.Text = xmGameData.currentCrystal.ToString();
+        }
+        time = Time.time;
+	}
+	
+	// Update is called once per frame
+	void Update () {
+        if (xmGameData.selectChapterNum == 5)
+        {
+            return;
+        }
+        if (Time.time > time + 1f)
+        {
+            idolLabel.Text = xmGameData.GetStarsByChapter(xmGameData.selectChapterNum)+"/" + xmGameData.allStarsByChapter(xmGameData.selectChapterNum);
+            time = Time.time;
+        }
+	}
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+
+/// <summary>
+/// Forwards a dfGUI click to the subscribed handler.
+/// </summary>
+public class xmMessageItemClick : MonoBehaviour {
+	
+	public event MessageItem.ClickFunction clickFunction;
+
+	public void OnClick(dfControl control, dfMouseEventArgs mouseEvent){
+		// Throws if nothing has subscribed.
+		clickFunction.Invoke();
+	}
+}

@@ -2683,8 +2683,28 @@ public class CEPlayer : CECharacter
 		DEATH
 	}
 	
+	/// <summary>
+	/// Puts on the hat's prefab and applies its side effects; Winged's speed and Ninja's view
+	/// modifier are applied by SelectPlayer. Unknown names leave the helmet as it is.
+	/// </summary>
 	public void ActivateHat(string type)
 	{
+		switch(type)
+		{
+			case "Clown": case "Cowboy": case "Fire": case "Fruit": case "Headphones": case "Kilowatt": case "Nerd":
+			case "Tophat": case "Viking": case "Winged": case "Ninjette": case "Brutus": case "Santa": case "Pirate":
+				SwitchHats("Hats/tally_hat_" + type.ToLower() + "_prefab"); break;
+			case "Hazmat":
+			case "Ninja":
+				SwitchHats("Hats/tally_hat_" + type.ToLower() + "_prefab");
+				if (PrimaryCritterRenderer != null)
+				{
+					PrimaryCritterRenderer.material = Resources.Load(type == "Hazmat" ? "Hats/Materials/tally_hat_hazmat_crittermat" : "Hats/Materials/tally_hat_ninja_mat") as Material;
+				}
+				break;
+			case "Goggles":		SwitchHats("Hats/tally_hat_nvg_prefab"); HUD.CrystalGogglesActive = true; break;
+			default: break;
+		}
 	}
 	
 	/// <summary>

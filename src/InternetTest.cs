@@ -8,7 +8,7 @@ public class InternetTest : MonoBehaviour {
 
     string key = "KEY_HERE";
 
-    IEnumerator start()
+    IEnumerator Start()
     {
 	    
 	    #region 检测外网

@@ -272,11 +272,11 @@ public class xmCurrentChallange : MonoBehaviour {
             time = Time.time;
             xmGameData.challangeNum = CritterEscape.BonusTacosCollected;
             UpdateChallange();
-            // Reaching the crystal target ends the level. The check runs each tick, so ShowEnd2
-            // can be called again until GameplayEnded is set.
+            // Reaching the crystal target ends the level once: GameplayEnded stops these ticks.
             if (xmGameData.challangeNum >= CritterEscape.challangeData.number)
             {
-                xmGameUI.instance.ShowEnd2();
+                CritterEscape.GameplayEnded = true;
+                xmGameUI.instance.StartCoroutine(xmGameUI.instance.ShowEnd2());
             }
         }
     }
@@ -324,9 +324,10 @@ public class xmCurrentChallange : MonoBehaviour {
             time = Time.time;
             xmGameData.challangeNum = CritterEscape.BonusTacosCollected;
             UpdateChallange();
-            if (xmGameData.challangeNum >= CritterEscape.challangeData.number)
+            if (xmGameData.challangeNum >= CritterEscape.challangeData.number && !CritterEscape.GameplayEnded)
             {
-                xmGameUI.instance.ShowEnd2();
+                CritterEscape.GameplayEnded = true;
+                xmGameUI.instance.StartCoroutine(xmGameUI.instance.ShowEnd2());
             }
         }
     }

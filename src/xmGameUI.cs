@@ -574,7 +574,7 @@ public class xmGameUI : MonoBehaviour
         if (xmGameData.gameItem2Num > 0)
         {
             xmGameData.gameItem2Num--;
-            usedItem2Num++;
+            usedItem1Num++;
             CritterEscape.Player.ActivateGhost();
             instance.UpdateItemUI();
             usedProps = true;

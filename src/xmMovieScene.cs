@@ -5,6 +5,7 @@ public class xmMovieScene : MonoBehaviour {
 		
 	IEnumerator Start () {
 		yield return new WaitForSeconds(1f);
+		PlayMovies();
 	}
 
 	/// <summary>

@@ -1,0 +1,44 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// A trap on a trigger collider. A character entering it while IsActive is passed to
+/// OnTriggerCharacter; the subclasses decide whom it harms (AffectsPlayer, AffectsEnemies).
+/// ResidingColliders belongs to the subclasses: the base never changes it.
+/// </summary>
+public class CETrap : REActor
+{
+	public bool IsActive;
+	public bool AffectsPlayer = true;
+	public bool AffectsEnemies = true;
+	public float ActivationDelay = 3;
+	[HideInInspector] public List<Collider> ResidingColliders = new List<Collider>();
+
+	protected void OnTriggerEnter(Collider other)
+	{
+		if (IsActive && other != null && other.GetComponent<CECharacter>() != null)
+		{
+			OnTriggerCharacter(other);
+		}
+	}
+
+	public virtual void OnTriggerCharacter(Collider obj) {}
+
+	/// <summary>
+	/// Activates the trap again every ActivationDelay seconds of scaled time.
+	/// </summary>
+	public void StartActivationTimer()
+	{
+		if (ActivationDelay > 0) StartCoroutine(ActivationTimer());
+	}
+
+	IEnumerator ActivationTimer()
+	{
+		while (true)
+		{
+			yield return new WaitForSeconds(ActivationDelay);
+			Activate(gameObject);
+		}
+	}
+}

@@ -47,6 +47,7 @@ public static class Scenes
     {
         Prefab("Effects/StealthFootprints", g => g.AddComponent<StealthFootprints>());
         Prefab("Effects/Transform", null);
+        Prefab("TargetPrefab", g => g.AddComponent<MeshRenderer>());
         Resources.Register("Effects/DashMat", new Material());
         Resources.Register("Materials/Unlit_Atlas_Crystal", new Material());
         foreach (string name in new[] { "Poof", "Smoke", "HulkHit", "Gaseous", "Zap", "MeltingCritter", "SlicedCritter", "CritterSplat", "GrabParticle" })
@@ -126,23 +127,21 @@ public static class Scenes
     static dfSprite Sprite(string name, object parent, bool visible = true) { return Sprite<dfSprite>(name, parent, visible); }
 
     // A button with the scene's event binding for its click.
-    static dfButton Button(string name, object parent, Action click = null, string text = "")
+    static dfButton Button(string name, object parent, Action click = null)
     {
         dfButton b = Make<dfButton>(name, parent);
-        b.Text = text;
         if (click != null) b.Click += (control, args) => click();
         return b;
     }
 
     static AudioClip Clip(string name) { return new AudioClip { name = name }; }
 
-    static T Trigger<T>(GameObject g, float size) where T : Collider
+    static BoxCollider Trigger(GameObject g, float size)
     {
-        T c = g.AddComponent<T>();
-        c.isTrigger = true;
-        BoxCollider box = c as BoxCollider;
-        if (box != null) box.size = new Vector3(size, 2, size);
-        return c;
+        BoxCollider box = g.AddComponent<BoxCollider>();
+        box.isTrigger = true;
+        box.size = new Vector3(size, 2, size);
+        return box;
     }
 
     static Camera MainCamera(float x, float y, float z)
@@ -282,7 +281,7 @@ public static class Scenes
             item.m_StarNumBg = Sprite<dfSlicedSprite>("ChapterStarBg" + c, card);
             item.m_CurrentStarts = Label("Lab_ChapterStars" + c, item.m_StarNumBg);
             item.SlicedSprite = Sprite("ChapterFrame" + c, card);
-            item.m_LockSprite = Panel("ChapterLock" + c, card);
+            item.m_LockSprite = Panel("ChapterLock" + c, card, false);
             item.lockTitle = Label("Lab_ChapterLock" + c, item.m_LockSprite);
         }
         Button("Btn_ChapterBack", page, () => Menu.instance.OpenPage(0));
@@ -415,14 +414,26 @@ public static class Scenes
         Camera cam = MainCamera(0, 30, -15);
         cam.gameObject.AddComponent<CameraController>();
         cam.gameObject.AddComponent<CtrlCam>().mainCamera = cam;
-        Go("Main").AddComponent<CtrlDrawLine>();
+        Camera zoom = Go("ZoomCamera", null, 0, 80, 0).AddComponent<Camera>();
+        zoom.enabled = false;
+        zoom.gameObject.AddComponent<ZoomCam>();
+        // The map corners that limit the free camera (CtrlCam).
+        GameObject map = Go("SceneInfo");
+        Go("Cube1", map, -60, 0, -60);
+        Go("Cube2", map, 60, 0, 60);
+        map.AddComponent<DRAMERIO_GetSceneInfor>();
+        // The path-drawing control: in the scene when path drawing is the saved control scheme
+        // (xmPauseCtrl adds or removes it when the scheme is switched in the level).
+        GameObject main = Go("Main");
+        main.AddComponent<CtrlDrawLine>();
+        if (PlayerPrefs.GetInt("GameCtrl") == 1) main.AddComponent<LineDrawer>();
 
         Player(0, 0, 0);
         Crystals();
         Traps();
 
         Switch_LabFloor floorSwitch = Go("Switch_LabFloor", null, 6, 0, 8).AddComponent<Switch_LabFloor>();
-        Trigger<BoxCollider>(floorSwitch.gameObject, 2);
+        Trigger(floorSwitch.gameObject, 2);
         floorSwitch.TogglePlaneOff = Make<MeshRenderer>("PlaneOff", floorSwitch);
         floorSwitch.TogglePlaneOn = Make<MeshRenderer>("PlaneOn", floorSwitch);
 
@@ -431,9 +442,22 @@ public static class Scenes
         Npc<NPC_WelkGuard, CtrlNPC_WelkGuard>("WELKGUARD", npcs, -45, 45);
         Npc<NPC_WelkScientist, CtrlNPC_WelkScientist>("SCIENTIST", npcs, 45, 45);
 
-        GameObject pad = Go("FinishPad", null, 20, 0, 0);
-        Trigger<BoxCollider>(pad, 4);
-        pad.AddComponent<FinishPadTrigger>();
+        // A training level ends at its completion marker, any other level at the exit pad.
+        if (id >= xmGameData.GetLevelId(0, 1) && id <= xmGameData.GetLevelId(0, xmGameData.chapterLevelNums[0]))
+        {
+            TrailMarkerScript marker = Go("TrailMarker", null, 20, 0, 0).AddComponent<TrailMarkerScript>();
+            Trigger(marker.gameObject, 4);
+            marker.IsPrologueCompletionMarker = true;
+            marker.HoldUpTarget = Go("MarkerCrystal", marker).transform;
+            marker.Children = new List<GameObject> { Go("MarkerGlow", marker) };
+            marker.GrabParticle = P("GrabParticle");
+        }
+        else
+        {
+            GameObject pad = Go("FinishPad", null, 20, 0, 0);
+            Trigger(pad, 4);
+            pad.AddComponent<FinishPadTrigger>();
+        }
         Go("Treasure_Box", null, 24, 0, 0).AddComponent<Animator>();
 
         LevelUI(Go("UIRoot"));
@@ -482,37 +506,38 @@ public static class Scenes
     static void Crystals()
     {
         Pickup_Taco crystal = Go("Pickup_Taco", null, 8, 0, 0).AddComponent<Pickup_Taco>();
-        Trigger<BoxCollider>(crystal.gameObject, 2);
+        Trigger(crystal.gameObject, 2);
         Make<MeshRenderer>("Pickup_Flare_Plane", crystal);
         crystal.poof = P("Poof");
         Pickup_TacoG hidden = Go("Pickup_TacoG", null, 0, 0, 12).AddComponent<Pickup_TacoG>();
-        Trigger<BoxCollider>(hidden.gameObject, 2);
+        Trigger(hidden.gameObject, 2);
         hidden.gameObject.AddComponent<MeshRenderer>();
         hidden.poof = P("Poof");
+        Trigger(Go("Pickup_WelkUniform", null, 0, 0, -25), 2).gameObject.AddComponent<Pickup_WelkUniform>();
         // Pickup_TacoR destroys its parent when collected.
         Pickup_TacoR bonus = Make<Pickup_TacoR>("Pickup_TacoR", Go("BonusCrystal", null, -25, 0, -25));
-        Trigger<BoxCollider>(bonus.gameObject, 2);
+        Trigger(bonus.gameObject, 2);
     }
 
     static void Traps()
     {
         GameObject traps = Go("TRAPS");
         Trap_Firepit fire = Go("Trap_Firepit", traps, 0, 0, -12).AddComponent<Trap_Firepit>();
-        Trigger<BoxCollider>(fire.gameObject, 3);
+        Trigger(fire.gameObject, 3);
         fire.AffectsPlayer = fire.AffectsEnemies = true;
         fire.fire = Make<ParticleEmitter>("Fire", fire);
         fire.fire.gameObject.AddComponent<ParticleRenderer>();
         fire.ActivationDelay = 3f;
 
         Trap_LaserGrid laser = Go("Trap_LaserGrid", Go("LASERGRID", traps), -12, 0, 0).AddComponent<Trap_LaserGrid>();
-        Trigger<BoxCollider>(laser.gameObject, 3);
+        Trigger(laser.gameObject, 3);
         laser.AffectsPlayer = laser.AffectsEnemies = true;
         laser.lasers = Go("Lasers", laser);
         laser.lasers.AddComponent<MeshRenderer>();
         laser.Conductors = new List<Trap_LaserGrid>();
 
         Trap_TrapDoor pit = Go("Trap_TrapDoor", traps, -12, 0, -12).AddComponent<Trap_TrapDoor>();
-        Trigger<BoxCollider>(pit.gameObject, 3);
+        Trigger(pit.gameObject, 3);
         pit.AffectsPlayer = pit.AffectsEnemies = true;
         pit.AnimatedAsset = Go("Ooze", pit);
         pit.AnimatedAsset.AddComponent<MeshRenderer>();

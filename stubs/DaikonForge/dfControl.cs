@@ -5,7 +5,7 @@ using UnityEngine;
 
 public abstract class dfControl : MonoBehaviour
 {
-    protected bool isVisible = true;
+    [SerializeField] protected bool isVisible = true;
 
     public event MouseEventHandler Click;
 
@@ -27,11 +27,11 @@ public abstract class dfControl : MonoBehaviour
         set { isVisible = value; }
     }
 
-    public bool IsEnabled { get; set; } = true;
-    public float Opacity { get; set; } = 1f;
-    public Color32 Color { get; set; } = new Color32(255, 255, 255, 255);
-    public Vector2 Size { get; set; }
-    public Vector3 Position { get; set; }
+    [field: SerializeField] public bool IsEnabled { get; set; } = true;
+    [field: SerializeField] public float Opacity { get; set; } = 1f;
+    [field: SerializeField] public Color32 Color { get; set; } = new Color32(255, 255, 255, 255);
+    [field: SerializeField] public Vector2 Size { get; set; }
+    [field: SerializeField] public Vector3 Position { get; set; }
 
     /// <summary>
     /// Raises Click, then calls OnClick(dfControl, dfMouseEventArgs) or OnClick() on every

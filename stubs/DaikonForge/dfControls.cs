@@ -3,24 +3,24 @@ using UnityEngine;
 
 public class dfInteractiveBase : dfControl
 {
-    public string BackgroundSprite { get; set; }
+    [field: SerializeField] public string BackgroundSprite { get; set; }
 }
 
 public class dfButton : dfInteractiveBase
 {
-    public string Text { get; set; }
-    public Color32 NormalBackgroundColor { get; set; }
+    [field: SerializeField] public string Text { get; set; }
+    [field: SerializeField] public Color32 NormalBackgroundColor { get; set; }
 }
 
 public class dfLabel : dfControl
 {
-    public string Text { get; set; }
+    [field: SerializeField] public string Text { get; set; }
 }
 
 public class dfSprite : dfControl
 {
-    public string SpriteName { get; set; }
-    public float FillAmount { get; set; } = 1f;
+    [field: SerializeField] public string SpriteName { get; set; }
+    [field: SerializeField] public float FillAmount { get; set; } = 1f;
 }
 
 public class dfSlicedSprite : dfSprite
@@ -33,12 +33,12 @@ public class dfPanel : dfControl
 
 public class dfProgressBar : dfControl
 {
-    public float Value { get; set; }
+    [field: SerializeField] public float Value { get; set; }
 }
 
 public class dfTabstrip : dfControl
 {
-    public int SelectedIndex { get; set; }
+    [field: SerializeField] public int SelectedIndex { get; set; }
 }
 
 public class dfCoverflow : MonoBehaviour

@@ -118,7 +118,7 @@ namespace UnityEngine
             return copy;
         }
 
-        // Serialized fields, as Unity copies them: a script's public fields, every field of an engine component.
+        // Serialized fields, as Unity copies them: a script's public and [SerializeField] fields, every field of an engine component.
         static void CopyFields(Component source, Component copy, Dictionary<Object, Object> map)
         {
             if (source is MonoBehaviour) ((Behaviour)copy).enabled = ((Behaviour)source).enabled;
@@ -126,7 +126,7 @@ namespace UnityEngine
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
                     if (f.IsNotSerialized || typeof(Delegate).IsAssignableFrom(f.FieldType)) continue;
-                    if (!f.IsPublic && t.Assembly != typeof(Object).Assembly) continue;
+                    if (!f.IsPublic && t.Assembly != typeof(Object).Assembly && !f.IsDefined(typeof(SerializeField))) continue;
                     f.SetValue(copy, Remap(f.GetValue(source), map));
                 }
         }

@@ -431,6 +431,16 @@ public static class Scenes
         Player(0, 0, 0);
         Crystals();
         Traps();
+        // A caged critter (its holder's CtrlPlyer stills it under the free map camera) and a guard spawner.
+        GameObject critters = Go("CRITTERS");
+        critters.AddComponent<CtrlPlyer>();
+        Go("CAGEDCRITTER", critters, 20, 0, -20).AddComponent<CharacterController>().gameObject.AddComponent<NPC_RescuedCritter>();
+        Go("Spawner", null, -60, 0, -40).AddComponent<Spawner>().SpawnPrefab = Prefab("Prefabs/WelkGuard", g =>
+        {
+            g.AddComponent<CharacterController>();
+            g.AddComponent<Animation>();
+            g.AddComponent<NPC_WelkGuard>();
+        });
 
         Switch_LabFloor floorSwitch = Go("Switch_LabFloor", null, 6, 0, 8).AddComponent<Switch_LabFloor>();
         Trigger(floorSwitch.gameObject, 2);
@@ -470,10 +480,13 @@ public static class Scenes
         g.AddComponent<CharacterController>();
         g.AddComponent<Animation>();
         g.AddComponent<P_Ctrl>();
+        g.AddComponent<NewCtrlPlayer>();
         CEPlayer p = g.AddComponent<CEPlayer>();
         p.Speed = 17f;
         p.RunSpeed = 17f;
         p.BoostSpeed = 10f;
+        foreach (System.Reflection.FieldInfo f in typeof(CEPlayer).GetFields())
+            if (f.FieldType == typeof(AudioClip)) f.SetValue(p, Clip(f.Name.Substring(1)));
         // One skin per character (index = role id), each with its crystal-carrying look.
         p.players = new GameObject[9];
         p.materials = new SkinnedMeshRenderer[9];
@@ -529,12 +542,13 @@ public static class Scenes
         fire.fire.gameObject.AddComponent<ParticleRenderer>();
         fire.ActivationDelay = 3f;
 
-        Trap_LaserGrid laser = Go("Trap_LaserGrid", Go("LASERGRID", traps), -12, 0, 0).AddComponent<Trap_LaserGrid>();
-        Trigger(laser.gameObject, 3);
-        laser.AffectsPlayer = laser.AffectsEnemies = true;
-        laser.lasers = Go("Lasers", laser);
-        laser.lasers.AddComponent<MeshRenderer>();
-        laser.Conductors = new List<Trap_LaserGrid>();
+        // A chain of two grids passing one pulse back and forth; the first starts it.
+        GameObject grids = Go("LASERGRID", traps);
+        Trap_LaserGrid laser = Laser("Trap_LaserGrid", grids, -12, 0);
+        Trap_LaserGrid laser2 = Laser("Trap_LaserGrid2", grids, -12, 4);
+        laser.ActivateOnStart = true;
+        laser.Conductors.Add(laser2);
+        laser2.Conductors.Add(laser);
 
         Trap_TrapDoor pit = Go("Trap_TrapDoor", traps, -12, 0, -12).AddComponent<Trap_TrapDoor>();
         Trigger(pit.gameObject, 3);
@@ -542,6 +556,17 @@ public static class Scenes
         pit.AnimatedAsset = Go("Ooze", pit);
         pit.AnimatedAsset.AddComponent<MeshRenderer>();
         pit.Bubbles = Make<ParticleEmitter>("Bubbles", pit);
+    }
+
+    static Trap_LaserGrid Laser(string name, GameObject parent, float x, float z)
+    {
+        Trap_LaserGrid laser = Go(name, parent, x, 0, z).AddComponent<Trap_LaserGrid>();
+        Trigger(laser.gameObject, 3);
+        laser.AffectsPlayer = laser.AffectsEnemies = true;
+        laser.lasers = Go("Lasers", laser);
+        laser.lasers.AddComponent<MeshRenderer>();
+        laser.Conductors = new List<Trap_LaserGrid>();
+        return laser;
     }
 
     static void Npc<TNpc, TCtrl>(string name, GameObject parent, float x, float z) where TNpc : Component where TCtrl : Component
@@ -711,6 +736,9 @@ public static class Scenes
         gift.itemNum7_Lab = counts[7];
         Button("Btn_GiftOK", panel, () =>
         {
+            // The box of this level is taken: it is not offered again (xmGameEnd.Init reads the list).
+            xmGameEnd.instance.setTreasureCanGet(xmGameData.selectChapterNum, xmGameData.selectLevelNum, true);
+            xmGameEnd.instance.getGiftButton.IsEnabled = false;
             CtrlOpenGiftBox.Instance.SaveGetgift();
             CtrlOpenGiftBox.Instance.OpenGift_Panel.IsVisible = false;
             xmGameEnd.instance.CloseGiftBox();

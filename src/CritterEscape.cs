@@ -36,6 +36,7 @@ public class CritterEscape : MonoBehaviour
     public static string ActiveHat = string.Empty;
     public static bool Alarmed, FoundHiddenItem, LastBonusCrystalCollected;
     public static int LevelFailCount;
+    bool dragging;
 
     // Per-level counters (zeroed by ResetLevelStats).
     public static int PickupsCollected, TotalPickups, PlayerCrystalsEarned, BonusTacosCollected;
@@ -53,6 +54,20 @@ public class CritterEscape : MonoBehaviour
     {
         ActiveTheme = gameObject.AddComponent<AudioSource>();
         ActiveTheme.loop = true;
+    }
+
+    /// <summary>
+    /// Drag control read by CEPlayer: DFocus is where the left button went down, DTouch where the
+    /// pointer is now, DMagnitude the drag length over a tenth of the screen height (at most 1).
+    /// </summary>
+    void Update()
+    {
+        Vector2 point = Input.mousePosition;
+        if (!Input.GetMouseButton(0) || !dragging)
+            DFocus = point;
+        dragging = Input.GetMouseButton(0);
+        DTouch = point;
+        DMagnitude = Mathf.Clamp01((DTouch - DFocus).magnitude * 10f / Screen.height);
     }
 
     /// <summary>

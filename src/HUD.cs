@@ -21,6 +21,8 @@ public static class HUD
 
     public static void FoundCrystal()
     {
+        // The level's gem is the second goal of xmGameEnd (cleared when its screen wakes).
+        xmGameData.getCrystal = true;
         CritterEscape.BonusTacosCollected++;
     }
 }

@@ -12,10 +12,6 @@ public class StorePlayEvent : MonoBehaviour {
 	// Pack sizes as xmCoinsItem and xmCrystalItem show them, indexed by pack id.
 	private int[] coinPacks = { 0, 200, 1200, 3000 };
 	private int[] crystalPacks = { 0, 100, 600, 1500 };
-	// Character prices as xmStoreCharacterItem shows them: ids 2 and 4 cost coins, 3 and 5
-	// crystals; the others have no price there and are not sold.
-	private int[] characterPrices = { 0, 0, 888, 188, 888, 188 };
-	private bool[] paidWithCrystals = { false, false, false, true, false, true };
 
 	private xmStoreSDK sdk;
 
@@ -115,19 +111,19 @@ public class StorePlayEvent : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Pays the store price in coins or crystals and marks the character owned (5); a character
+	/// Pays the price of xmGameData.InitPrice in coins or crystals and marks the character owned (5); a character
 	/// already owned or in use (7), without a price, or not affordable is left as it is.
 	/// </summary>
 	void BuyCharacter(int id){
-		if(id >= characterPrices.Length || characterPrices[id] == 0) {
+		int price = xmGameData.rolePrice[id];
+		if(price == 0) {
 			Debug.Log("Character " + id + " is not sold in the store");
 			return;
 		}
 		if(xmGameData.rolesPlayerHave[id] == 5 || xmGameData.rolesPlayerHave[id] == 7) {
 			return;
 		}
-		int price = characterPrices[id];
-		if(paidWithCrystals[id]) {
+		if(xmGameData.rolePriceUnit[id] == "宝石") {
 			if(int.Parse(xmGameData.currentCrystal) < price) {
 				Debug.Log("Not enough crystals for character " + id);
 				return;

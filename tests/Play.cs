@@ -21,10 +21,8 @@ public static class Play
             WWW.Proxy = PaymentServer.Start();
             registered = true;
         }
-        Host.Reset();
-        Time.timeScale = 1f;
         prefsPath = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N") + ".prefs");
-        PlayerPrefs.FilePath = prefsPath;
+        Restart();
         PlayerPrefs.DeleteAll();
         AndroidJavaObject.CallLog.Clear();
         Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
@@ -32,11 +30,15 @@ public static class Play
         Screen.height = 720;
     }
 
-    /// <summary>The program ends and starts again on the same device: objects go, the save file stays.</summary>
+    /// <summary>The program ends and starts again on the same device: objects and memory go, the save file stays.</summary>
     public static void Restart()
     {
         Host.Reset();
         PlayerPrefs.FilePath = prefsPath;
+        xmGameData.ResetProgress();
+        xmGameData.selectChapterNum = xmGameData.selectLevelNum = xmGameData.selectChapterLevelNum = xmGameData.selectChapter5LevelNum = 0;
+        Menu.currentPage = Menu.MenuPageType.Menu;
+        CritterEscape.CurrentPrologueLevel = 1;
     }
 
     /// <summary>Loads a scene as the game does and lets it run a while.</summary>

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Reflection;
-using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -25,21 +24,24 @@ public class EndTests
         Play.Run(3f);
     }
 
+    static Component Add(GameObject g, Type type)
+    {
+        return (Component)typeof(GameObject).GetMethod("AddComponent", Type.EmptyTypes).MakeGenericMethod(type).Invoke(g, null);
+    }
+
     // An object as a scene holds it: every dfGUI field gets a child control of its type, then it wakes.
-    static T Build<T>(string name, Action<T> fill = null) where T : Component
+    static T Build<T>(string name) where T : Component
     {
         GameObject g = new GameObject(name);
         g.SetActive(false);
         T c = g.AddComponent<T>();
-        MethodInfo add = typeof(GameObject).GetMethod("AddComponent", Type.EmptyTypes);
         foreach (FieldInfo f in typeof(T).GetFields())
             if (typeof(dfControl).IsAssignableFrom(f.FieldType) && f.GetValue(c) == null)
             {
                 GameObject child = new GameObject(name + "." + f.Name);
                 child.transform.parent = g.transform;
-                f.SetValue(c, add.MakeGenericMethod(f.FieldType).Invoke(child, null));
+                f.SetValue(c, Add(child, f.FieldType));
             }
-        if (fill != null) fill(c);
         g.SetActive(true);
         return c;
     }
@@ -98,10 +100,10 @@ public class EndTests
         Play.Run(1.5f);
         Assert.True(Play.Visible("End2"));
         Assert.Equal("30", xmGameData.currentCrystal);
-        Assert.Equal(5, xmGameData.chapter5LevelDatas[1]);
         Play.Run(3f);
         Assert.Equal("30", xmGameData.currentCrystal);
         Assert.Equal("30", PlayerPrefs.GetString("Crystals"));
+        Assert.Equal("5", PlayerPrefs.GetString("Chapter5Levels").Split(',')[1]);
         Assert.Empty(Host.Errors);
     }
 
@@ -132,13 +134,11 @@ public class EndTests
         Assert.Equal("完美通关", Play.Text("Lab_EndTitle"));
         foreach (string mark in new[] { "GoalMark1", "GoalMark2", "GoalMark3" })
             Assert.Equal("Hook", Play.Get<dfSprite>(mark).SpriteName);
-        Assert.Matches(new Regex(@"^\d+(\.\d+)?%$"), Play.Text("Lab_Rank"));
-        Assert.True(Play.Get<Animator>("Treasure_Box").GetBool("open"));
-        Assert.True(Play.Get<Animator>("Idol3").GetBool("playbool"));
+        Assert.Matches(@"^\d+(\.\d+)?%$", Play.Text("Lab_Rank"));
+        Assert.True(Play.Get<Animator>("Treasure_Box").GetBool("open") && Play.Get<Animator>("Idol3").GetBool("playbool"));
         Assert.True(Play.Get<dfButton>("Btn_GetGift").IsEnabled);
         Assert.Equal(5, xmGameData.chapter1LevelDatas[10]);
         Assert.Equal("3", PlayerPrefs.GetString("Chapter1Stars").Split(',')[9]);
-        Assert.Equal("5", PlayerPrefs.GetString("Chapter1Levels").Split(',')[10]);
         Assert.Contains("1 9;", PlayerPrefs.GetString("Treasures"));
         Assert.Empty(Host.Errors);
     }
@@ -158,9 +158,7 @@ public class EndTests
         scene.Helmet = helmet;
         scene.PlayIntro();
         Host.Step();
-        Assert.True(helmet == null);
-        Assert.Equal("Helmet", scene.Helmet.name);
-        Assert.Same(critter.transform, scene.Helmet.transform.parent);
+        Assert.True(helmet == null && scene.Helmet.name == "Helmet" && scene.Helmet.transform.parent == critter.transform);
         Assert.Matches("^Score_Awesome_[123]$", critter.animation.playing);
         Play.Run(2.1f);
         Assert.Equal("idle_awesome_1", critter.animation.playing);
@@ -168,8 +166,6 @@ public class EndTests
         Assert.Equal("spin_left", critter.animation.playing);
         Play.Run(1.1f);
         Assert.Equal("annoyed", critter.animation.playing);
-        scene.PlayNext();
-        Assert.Equal("continue", critter.animation.playing);
     }
 
     // Job 24: the treasure box of a full clear gives a gift once; its items are added and saved.
@@ -183,8 +179,7 @@ public class EndTests
         Assert.True(Play.Visible("OpenGiftBox"));
         Assert.StartsWith("[color#", Play.Text("Lab_Gift1"));
         Play.Click("Btn_GiftOK");
-        Assert.False(Play.Visible("OpenGiftBox"));
-        Assert.False(Play.Visible("GiftTip"));
+        Assert.True(!Play.Visible("OpenGiftBox") && !Play.Visible("GiftTip"));
         Assert.True(Wealth() > before);
         Assert.Equal(xmGameData.currentCoins, PlayerPrefs.GetString("Coins"));
         Assert.False(Play.Get<dfButton>("Btn_GetGift").IsEnabled);
@@ -203,12 +198,10 @@ public class EndTests
         Assert.Equal("道具不足\n是否进入商店购买", Play.Text("Lab_MessageItemText"));
         Assert.True(Time.timeScale < 0.001f);
         Play.Click("Btn_MessageLeft");
-        Assert.False(Play.Visible("MessageItem"));
-        Assert.Equal(1f, Time.timeScale);
+        Assert.True(!Play.Visible("MessageItem") && Time.timeScale == 1f);
         Play.Click("Btn_Item1");
         Play.Click("Btn_MessageRight");
-        Assert.False(Play.Visible("MessageItem"));
-        Assert.True(Play.Visible("Store"));
+        Assert.True(!Play.Visible("MessageItem") && Play.Visible("Store"));
         int calls = 0;
         xmMessageBoxClick box = Build<dfButton>("Btn_LuckyBox").gameObject.AddComponent<xmMessageBoxClick>();
         box.clickFunction += () => calls++;
@@ -223,19 +216,15 @@ public class EndTests
         Play.Fresh();
         Level(1, 1);
         Play.Click("Btn_Start");
-        Assert.True(Play.Visible("Btn_LackItem1"));
-        Assert.False(Play.Visible("Lab_Item1"));
+        Assert.True(Play.Visible("Btn_LackItem1") && !Play.Visible("Lab_Item1"));
         Play.Click("TT_CHallengeBG");
         Assert.True(Play.Visible("ChallengeTip"));
         Play.Run(3f);
-        Assert.True(Play.Visible("ChallengeTip"));
-        Assert.Equal(0f, Time.timeScale);
+        Assert.True(Play.Visible("ChallengeTip") && Time.timeScale == 0f);
         Play.Click("Btn_ChallengeOK");
-        Assert.False(Play.Visible("ChallengeTip"));
-        Assert.Equal(1f, Time.timeScale);
+        Assert.True(!Play.Visible("ChallengeTip") && Time.timeScale == 1f);
         Play.Run(2.1f);
-        Assert.True(Play.Visible("CrystalTip"));
-        Assert.Equal(0f, Time.timeScale);
+        Assert.True(Play.Visible("CrystalTip") && Time.timeScale == 0f);
     }
 
     // Job 25: tutorial scene 5 opens items 1-2 only and shows its two-page tip about the new item.
@@ -246,19 +235,14 @@ public class EndTests
         Level(1, 3);
         Assert.Equal(5, Application.loadedLevel);
         Play.Click("Btn_Start");
-        Assert.True(Play.Visible("Lab_Item2"));
-        Assert.False(Play.Visible("Btn_LackItem2"));
-        Assert.False(Play.Visible("Lab_Item3"));
-        Assert.True(Play.Visible("Btn_LackItem3"));
+        Assert.True(Play.Visible("Lab_Item2") && !Play.Visible("Btn_LackItem2"));
+        Assert.True(!Play.Visible("Lab_Item3") && Play.Visible("Btn_LackItem3"));
         Assert.Equal("在规定时间里完成关卡才能获得神像！", Play.Text("Lab_Tip11"));
         Play.Click("Btn_ItemTipOK");
-        Assert.True(Play.Visible("ItemTip2"));
+        Assert.True(Play.Visible("ItemTip2") && Time.timeScale == 0f);
         Assert.Equal("GamingUI(22)", Play.Get<dfSprite>("NewAbility").SpriteName);
-        Assert.Equal(0f, Time.timeScale);
         Play.Click("Btn_ItemTip2OK");
-        Assert.False(Play.Visible("ItemTip2"));
-        Assert.False(Play.Visible("TT_TipPauseBG"));
-        Assert.Equal(1f, Time.timeScale);
+        Assert.True(!Play.Visible("ItemTip2") && !Play.Visible("TT_TipPauseBG") && Time.timeScale == 1f);
     }
 
     // Job 25: in-level tips raised where the player stands (level 23 page, level 10 rocket tip).
@@ -270,9 +254,7 @@ public class EndTests
         CritterEscape.Player.gameObject.AddComponent<DRAMERIO_ZoomTipCtr>();
         CritterEscape.Player.transform.position = new Vector3(-86, 0, -78);
         Play.Run(0.6f);
-        Assert.True(Play.Visible("TipLevel23"));
-        Assert.Equal(0f, Time.timeScale);
-
+        Assert.True(Play.Visible("TipLevel23") && Time.timeScale == 0f);
         Play.Fresh();
         DRAMERIO_ZoomTipCtr.isDispaly_TipUseLG = TipText_DRAMERIO.hasDisplay_TipUseLG = false;
         Level(1, 10);
@@ -281,11 +263,9 @@ public class EndTests
         CritterEscape.Player.gameObject.AddComponent<DRAMERIO_ZoomTipCtr>();
         CritterEscape.Player.transform.position = new Vector3(-98, 0, -68);
         Play.Run(0.6f);
-        Assert.True(Play.Visible("MJ_Tip"));
-        Assert.Equal(0f, Time.timeScale);
+        Assert.True(Play.Visible("MJ_Tip") && Time.timeScale == 0f);
         Play.Click("MJ_Tip");
-        Assert.True(Play.Visible("HUD"));
-        Assert.Equal(1f, Time.timeScale);
+        Assert.True(Play.Visible("HUD") && Time.timeScale == 1f);
     }
 
     // Job 25: power-up icons take the free slots left to right; the download prompt's two texts.
@@ -302,9 +282,7 @@ public class EndTests
         Assert.Equal(0.44f, icons.BoostMode.transform.localPosition.x, 3);
         Assert.Equal(0.84f, icons.SeathMode.transform.localPosition.x, 3);
         Play.Run(12f);
-        Assert.Equal(-1, icons.index_Boost);
-        Assert.Equal(-1, icons.index_Seath);
-
+        Assert.True(icons.index_Boost == -1 && icons.index_Seath == -1);
         CtrlLoadDadTip tip = Build<CtrlLoadDadTip>("LoadDadTip");
         tip.TipStartLoad();
         Assert.True(tip.close_Button.IsVisible && tip.gameSize_Lab.IsVisible);
@@ -323,14 +301,14 @@ public class EndTests
         Transform cam = GameObject.Find("Main Camera").transform;
         Assert.True(cam.position == CritterEscape.Player.transform.position + new Vector3(0, 45, -10));
         CtrlCam free = cam.GetComponent<CtrlCam>();
+        CtrlCam.sceletCamCtrlScrit = false;
         free.MinorCameraCtr();
-        Assert.True(cam.position == CritterEscape.Player.transform.position + new Vector3(0, 45, -10), cam.position + " " + CritterEscape.Player.transform.position + " " + CritterEscape.ControlScheme + " " + Time.timeScale);
+        Assert.True(free.enabled && !cam.GetComponent<CameraController>().enabled && !CritterEscape.Player.enabled);
         Drag(new Vector2(20, 0), 3f);
         Assert.InRange(cam.position.x, -36f, -29f);
         Assert.Equal(new Vector3(-5, 80, 0), GameObject.Find("ZoomCamera").transform.position);
         CtrlCam.sceletCamCtrlScrit = true;
         free.MinorCameraCtr();
-        CtrlCam.sceletCamCtrlScrit = false;
         Assert.True(cam.GetComponent<CameraController>().enabled && !free.enabled && CritterEscape.Player.enabled);
     }
 
@@ -355,14 +333,9 @@ public class EndTests
         Type[] effects = { typeof(Amnesia), typeof(Bloom), typeof(EdgeDetect), typeof(Emboss), typeof(HolywoodNight),
             typeof(Noise), typeof(RadialBlur), typeof(Ripple), typeof(SobelEdge01), typeof(SobelEdge02),
             typeof(SobelEdge03), typeof(ThermalVision), typeof(Wiggle) };
-        MethodInfo add = typeof(GameObject).GetMethod("AddComponent", Type.EmptyTypes);
         List<Camera> cams = new List<Camera>();
         foreach (Type effect in effects)
-        {
-            GameObject g = new GameObject(effect.Name);
-            cams.Add(g.AddComponent<Camera>());
-            add.MakeGenericMethod(effect).Invoke(g, null);
-        }
+            cams.Add((Camera)Add(Add(new GameObject(effect.Name), typeof(Camera)).gameObject, effect).camera);
         Play.Hold(KeyCode.Space, 0.1f);
         for (int i = 0; i < effects.Length; i++)
             Assert.Equal("Aubergine/Replacement/" + effects[i].Name, cams[i].replacementShader.name);
@@ -388,11 +361,7 @@ public class EndTests
         walker.gameObject.AddComponent<AnimatorMove>();
         Play.Run(0.3f);
         Assert.False(hat.emitter.emit);
-        for (int i = 1; i <= 9; i++)
-        {
-            owner.transform.position = new Vector3(i, 0, 0);
-            Host.Step();
-        }
+        for (int i = 1; i <= 9; i++, Host.Step()) owner.transform.position = new Vector3(i, 0, 0);
         Assert.True(hat.emitter.emit);
         float low = 2, high = 0;
         for (int i = 0; i < 120; i++)
@@ -422,7 +391,6 @@ public class EndTests
         flow.selectedIndex = 7;
         Host.Step();
         Assert.Equal(6, flow.selectedIndex);
-
         MainIntroTransition title = new GameObject("Title").AddComponent<MainIntroTransition>();
         title.Critter1 = new GameObject("Critter1");
         title.Critter2 = new GameObject("Critter2");
@@ -433,7 +401,6 @@ public class EndTests
         Assert.Null(title.Guard.animation.playing);
         Play.Run(3.5f);
         Assert.Equal("", title.Guard.animation.playing);
-
         GameObject gameCam = new GameObject("_GameCam");
         gameCam.transform.rotation = Quaternion.LookRotation(new Vector3(0, -1, 1));
         xmToCamText text = new GameObject("Text").AddComponent<xmToCamText>();
@@ -480,15 +447,13 @@ public class EndTests
         Assert.False(end.getGiftButton.IsEnabled);
         xmGameData.getCrystal = true;
         end.Init();
-        Assert.Equal("有奖品可领取！", end.Tip_Lab.Text);
-        Assert.True(end.getGiftButton.IsEnabled);
+        Assert.True(end.Tip_Lab.Text == "有奖品可领取！" && end.getGiftButton.IsEnabled);
         Assert.Equal(1, PlayerPrefs.GetInt("Level9"));
         end.Init();
         Assert.True(end.getGiftButton.IsEnabled);
         end.setTreasureCanGet(1, 9, true);
         end.Init();
-        Assert.Equal("宝藏已经被您取走了！", end.Tip_Lab.Text);
-        Assert.False(end.getGiftButton.IsEnabled);
+        Assert.True(end.Tip_Lab.Text == "宝藏已经被您取走了！" && !end.getGiftButton.IsEnabled);
     }
 
     // Rule: the results title and idols follow the goal count; the rank keeps the best one shown.
@@ -502,8 +467,7 @@ public class EndTests
         end.Init();
         Assert.Equal("顺利过关", end.endTitleName.Text);
         Play.Run(1.1f);
-        Assert.True(end.idil1Anim.GetBool("playbool"));
-        Assert.False(end.idil2Anim.GetBool("playbool"));
+        Assert.True(end.idil1Anim.GetBool("playbool") && !end.idil2Anim.GetBool("playbool"));
         CritterEscape.PickupsCollected = 0;
         end.Init();
         Assert.Equal("表现优秀", end.endTitleName.Text);

@@ -1,6 +1,9 @@
 // Test helper: starts the game as the example does (same scenes, same settings) and drives it.
 using System;
+using System.Collections;
+using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -10,12 +13,17 @@ public static class Play
 {
     static bool registered;
     static string prefsPath;
+    // The game's static fields as a new process has them, put back by Restart.
+    static readonly Dictionary<FieldInfo, object> firstValues = new Dictionary<FieldInfo, object>();
 
     /// <summary>A first start on this device: no save, no objects, the example's scenes registered.</summary>
     public static void Fresh()
     {
         if (!registered)
         {
+            foreach (Type t in typeof(CritterEscape).Assembly.GetTypes())
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    if (!t.ContainsGenericParameters && !f.IsInitOnly && !f.IsLiteral) firstValues[f] = Copy(f.GetValue(null));
             Resources.RootPath = Path.Combine(Root(), "Resources");
             Scenes.RegisterAll();
             WWW.Proxy = PaymentServer.Start();
@@ -35,10 +43,15 @@ public static class Play
     {
         Host.Reset();
         PlayerPrefs.FilePath = prefsPath;
+        foreach (KeyValuePair<FieldInfo, object> first in firstValues) first.Key.SetValue(null, Copy(first.Value));
         xmGameData.ResetProgress();
-        xmGameData.selectChapterNum = xmGameData.selectLevelNum = xmGameData.selectChapterLevelNum = xmGameData.selectChapter5LevelNum = 0;
-        Menu.currentPage = Menu.MenuPageType.Menu;
-        CritterEscape.CurrentPrologueLevel = 1;
+    }
+
+    static object Copy(object value)
+    {
+        if (value is Array) return ((Array)value).Clone();
+        if (value is IList && value.GetType().IsGenericType) return Activator.CreateInstance(value.GetType(), value);
+        return value;
     }
 
     /// <summary>Loads a scene as the game does and lets it run a while.</summary>

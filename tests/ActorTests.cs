@@ -3,18 +3,6 @@ using Xunit;
 
 public class ActorTests
 {
-    // Starts a chapter level as its level button does (Level 1-9: no title page, no tutorial tip).
-    static CEPlayer Level(int chapter = 1, int num = 9)
-    {
-        int id = xmGameData.GetLevelId(chapter, num);
-        xmGameData.selectChapterNum = chapter;
-        xmGameData.selectLevelNum = id;
-        xmGameData.selectChapterLevelNum = num;
-        CritterEscape.LevelFailCount = 0;
-        Play.Load("Level" + id, 1f);
-        return CritterEscape.Player;
-    }
-
     static void MoveTo(CECharacter c, float x, float z)
     {
         c.CC.Move(new Vector3(x, 0, z) - c.transform.position);
@@ -38,7 +26,7 @@ public class ActorTests
     public void Pickups_AreCollectedByWalkingIntoThem()
     {
         Play.Fresh();
-        CEPlayer p = Level();
+        CEPlayer p = Play.Level(1, 9);
         Play.Hold(KeyCode.D, 0.5f);
         Assert.Equal("1", xmGameData.currentCrystal);
         Assert.Equal(1, PlayerPrefs.GetInt("CL9C1"));
@@ -64,7 +52,7 @@ public class ActorTests
     public void GogglesCrystal_OnlyWithGoggles()
     {
         Play.Fresh();
-        CEPlayer p = Level();
+        CEPlayer p = Play.Level(1, 9);
         Pickup_TacoG hidden = Play.Get<Pickup_TacoG>("Pickup_TacoG");
         Assert.False(hidden.renderer.enabled);
         MoveTo(p, 0, 12);
@@ -105,7 +93,7 @@ public class ActorTests
     public void Traps_KillThePlayer_AndTheLevelRestarts()
     {
         Play.Fresh();
-        CEPlayer p = Level();
+        CEPlayer p = Play.Level(1, 9);
         Trap_Firepit fire = Play.Get<Trap_Firepit>("Trap_Firepit");
         Play.Hold(KeyCode.S, 0.7f);
         Assert.False(p.HasDied);
@@ -137,7 +125,7 @@ public class ActorTests
     public void Traps_KillEnemiesAndCagedCritters()
     {
         Play.Fresh();
-        CEPlayer p = Level();
+        CEPlayer p = Play.Level(1, 9);
         Trap_Firepit fire = Play.Get<Trap_Firepit>("Trap_Firepit");
         NPC_WelkGuard guard = Play.Get<NPC_WelkGuard>("WELKGUARD");
         NPC_RescuedCritter critter = Play.Get<NPC_RescuedCritter>("CAGEDCRITTER");
@@ -160,7 +148,7 @@ public class ActorTests
     public void FloorSwitch_TogglesOnEachStep()
     {
         Play.Fresh();
-        CEPlayer p = Level();
+        CEPlayer p = Play.Level(1, 9);
         Switch_LabFloor floor = Play.Get<Switch_LabFloor>("Switch_LabFloor");
         int hits = CritterEscape.SwitchesHit;
         Assert.True(floor.TogglePlaneOff.enabled);
@@ -178,7 +166,7 @@ public class ActorTests
     public void Spawner_SpawnsTwoGuardsNearThePlayer()
     {
         Play.Fresh();
-        CEPlayer p = Level();
+        CEPlayer p = Play.Level(1, 9);
         REGame game = REGame.GetGameInstanceObject();
         Play.Run(2f);
         Assert.Equal(2, game.GetAllUnits("Team2").Count);
@@ -193,7 +181,7 @@ public class ActorTests
     public void Scientist_RaisesAlarm_GuardChasesAndCatches()
     {
         Play.Fresh();
-        CEPlayer p = Level();
+        CEPlayer p = Play.Level(1, 9);
         NPC_WelkGuard guard = Play.Get<NPC_WelkGuard>("WELKGUARD");
         MoveTo(p, -29, 29);
         Play.Run(0.5f);
@@ -213,7 +201,7 @@ public class ActorTests
     public void TimeFreeze_StopsGuardsUntilItEnds()
     {
         Play.Fresh();
-        CEPlayer p = Level();
+        CEPlayer p = Play.Level(1, 9);
         NPC_WelkGuard guard = Play.Get<NPC_WelkGuard>("WELKGUARD");
         Play.Click("Btn_Item5");
         MoveTo(p, -43, 43);
@@ -231,9 +219,8 @@ public class ActorTests
     public void FreeCamera_StillsPlayerAndCritters()
     {
         Play.Fresh();
-        CEPlayer p = Level();
+        CEPlayer p = Play.Level(1, 9);
         CharacterController critter = Play.Get<CharacterController>("CAGEDCRITTER");
-        CtrlCam.sceletCamCtrlScrit = false;
         CtrlCam.instance.MinorCameraCtr();
         Play.Run(1.5f);
         Assert.False(p.animation.enabled);
@@ -251,7 +238,7 @@ public class ActorTests
     public void ThirdFailure_OffersRevive()
     {
         Play.Fresh();
-        CEPlayer p = Level();
+        CEPlayer p = Play.Level(1, 9);
         for (int fail = 1; fail <= 3; fail++)
         {
             p = CritterEscape.Player;
@@ -270,7 +257,7 @@ public class ActorTests
     public void Revive_CostsTwentyCrystals_OrOpensCrystalStore()
     {
         Play.Fresh();
-        CEPlayer p = Level();
+        CEPlayer p = Play.Level(1, 9);
         xmGameData.currentCrystal = "25";
         CritterEscape.LevelFailCount = 2;
         p.SetSplattered();
@@ -300,7 +287,7 @@ public class ActorTests
         Play.Fresh();
         xmGameData.rolesPlayerHave[1] = 5;
         xmGameData.rolesPlayerHave[6] = 7;
-        CEPlayer p = Level();
+        CEPlayer p = Play.Level(1, 9);
         MoveTo(p, -43, 43);
         Play.Run(3f);
         Assert.False(p.HasDied);
@@ -316,7 +303,7 @@ public class ActorTests
         Play.Fresh();
         xmGameData.rolesPlayerHave[1] = 5;
         xmGameData.rolesPlayerHave[5] = 7;
-        CEPlayer p = Level();
+        CEPlayer p = Play.Level(1, 9);
         MoveTo(p, -12, -12);
         Play.Run(1.5f);
         Assert.True(Play.Get<Trap_TrapDoor>("Trap_TrapDoor").IsOpen);
@@ -324,7 +311,7 @@ public class ActorTests
 
         xmGameData.rolesPlayerHave[5] = 5;
         xmGameData.rolesPlayerHave[8] = 7;
-        p = Level();
+        p = Play.Level(1, 9);
         Trap_Firepit fire = Play.Get<Trap_Firepit>("Trap_Firepit");
         int burns = CritterEscape.KOdByFirePit;
         WaitUntil(() => fire.IsActive);
@@ -347,7 +334,7 @@ public class ActorTests
     public void CrystalKeys_PerLevel_SurviveRestart()
     {
         Play.Fresh();
-        Level();
+        Play.Level(1, 9);
         Play.Hold(KeyCode.D, 0.5f);
         Assert.Equal("1", xmGameData.currentCrystal);
         Play.Click("Btn_Pause");
@@ -357,7 +344,7 @@ public class ActorTests
         Play.Hold(KeyCode.D, 0.5f);
         Assert.Equal("1", xmGameData.currentCrystal);
         Assert.Null(GameObject.Find("Pickup_Taco"));
-        Level(1, 11);
+        Play.Level(1, 11);
         Play.Hold(KeyCode.D, 0.5f);
         Assert.Equal("2", xmGameData.currentCrystal);
         Assert.Equal(1, PlayerPrefs.GetInt("CL11C1"));

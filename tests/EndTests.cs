@@ -7,19 +7,10 @@ using Xunit;
 public class EndTests
 {
     // Enters a level as its level-select button does: the selection first, then the scene.
-    static void Level(int chapter, int num)
-    {
-        int id = xmGameData.GetLevelId(chapter, num);
-        xmGameData.selectChapterNum = chapter;
-        xmGameData.selectLevelNum = id;
-        xmGameData.selectChapterLevelNum = num;
-        Play.Load("Level" + id, 1f);
-    }
-
     // Level 1-9 (stealth challenge): run east over the crystal onto the exit pad, wait for the results.
     static void FinishLevel9()
     {
-        Level(1, 9);
+        Play.Level(1, 9);
         Play.Hold(KeyCode.D, 1.2f);
         Play.Run(3f);
     }
@@ -68,7 +59,7 @@ public class EndTests
     public void TimeChallengeCountsDownOnceThePlayerMoves()
     {
         Play.Fresh();
-        Level(1, 18);
+        Play.Level(1, 18);
         Assert.Equal("限时:90", Play.Text("Lab_Challenge"));
         Assert.Equal("在90秒内完成关卡", Play.Text("Lab_PauseInfo"));
         Assert.Equal("关卡:1-18", Play.Text("Lab_PauseLevel"));
@@ -90,7 +81,7 @@ public class EndTests
     public void CrystalModeEndsTheSideLevelOnce()
     {
         Play.Fresh();
-        Level(5, 1);
+        Play.Level(5, 1);
         Assert.Equal("收集宝石:0/5", Play.Text("Lab_Challenge"));
         Assert.False(Play.Visible("Lab_Idols"));
         GameObject crystal = GameObject.Find("Pickup_Taco");
@@ -112,7 +103,7 @@ public class EndTests
     public void HudCountersFollowCoinsCrystalsAndIdols()
     {
         Play.Fresh();
-        Level(1, 9);
+        Play.Level(1, 9);
         Assert.Equal("0", Play.Text("Lab_Crystals"));
         Assert.Equal("0", Play.Text("Lab_Coins"));
         Play.Hold(KeyCode.D, 0.5f);
@@ -191,7 +182,7 @@ public class EndTests
     public void MessageDialogsRunTheirButtonsHandlers()
     {
         Play.Fresh();
-        Level(1, 9);
+        Play.Level(1, 9);
         xmGameData.gameItem2Num = 0;
         Play.Click("Btn_Item1");
         Assert.True(Play.Visible("MessageItem"));
@@ -214,7 +205,7 @@ public class EndTests
     public void TutorialTipsFreezeTimeUntilTheirOk()
     {
         Play.Fresh();
-        Level(1, 1);
+        Play.Level(1, 1);
         Play.Click("Btn_Start");
         Assert.True(Play.Visible("Btn_LackItem1") && !Play.Visible("Lab_Item1"));
         Play.Click("TT_CHallengeBG");
@@ -232,7 +223,7 @@ public class EndTests
     public void TutorialSceneOpensItsItemsAndExplainsTheNewOne()
     {
         Play.Fresh();
-        Level(1, 3);
+        Play.Level(1, 3);
         Assert.Equal(5, Application.loadedLevel);
         Play.Click("Btn_Start");
         Assert.True(Play.Visible("Lab_Item2") && !Play.Visible("Btn_LackItem2"));
@@ -250,14 +241,13 @@ public class EndTests
     public void InLevelTipsShowWhereThePlayerStands()
     {
         Play.Fresh();
-        Level(1, 23);
+        Play.Level(1, 23);
         CritterEscape.Player.gameObject.AddComponent<DRAMERIO_ZoomTipCtr>();
         CritterEscape.Player.transform.position = new Vector3(-86, 0, -78);
         Play.Run(0.6f);
         Assert.True(Play.Visible("TipLevel23") && Time.timeScale == 0f);
         Play.Fresh();
-        DRAMERIO_ZoomTipCtr.isDispaly_TipUseLG = TipText_DRAMERIO.hasDisplay_TipUseLG = false;
-        Level(1, 10);
+        Play.Level(1, 10);
         Play.Click("Btn_Start");
         Build<TipText_DRAMERIO>("TipText");
         CritterEscape.Player.gameObject.AddComponent<DRAMERIO_ZoomTipCtr>();
@@ -273,7 +263,7 @@ public class EndTests
     public void PowerUpIconsTakeFreeSlotsAndDownloadPromptShowsItsTexts()
     {
         Play.Fresh();
-        Level(1, 9);
+        Play.Level(1, 9);
         PorpIconTip icons = Build<PorpIconTip>("PorpIconTip");
         Host.Step();
         Play.Click("Btn_Item4");
@@ -296,12 +286,11 @@ public class EndTests
     public void CameraFollowsAndFreeMapCameraStaysInsideTheMap()
     {
         Play.Fresh();
-        Level(1, 9);
+        Play.Level(1, 9);
         Play.Hold(KeyCode.D, 0.3f);
         Transform cam = GameObject.Find("Main Camera").transform;
         Assert.True(cam.position == CritterEscape.Player.transform.position + new Vector3(0, 45, -10));
         CtrlCam free = cam.GetComponent<CtrlCam>();
-        CtrlCam.sceletCamCtrlScrit = false;
         free.MinorCameraCtr();
         Assert.True(free.enabled && !cam.GetComponent<CameraController>().enabled && !CritterEscape.Player.enabled);
         Drag(new Vector2(20, 0), 3f);
@@ -413,7 +402,7 @@ public class EndTests
     public void TargetingFindsByNameTypeFactionNearestAndRandom()
     {
         Play.Fresh();
-        Level(1, 9);
+        Play.Level(1, 9);
         REUnit guard = RETargetingUtility.FindUnitWithName("WELKGUARD");
         REUnit scientist = RETargetingUtility.FindUnitWithName("SCIENTIST", "Team2");
         guard.UnitType = "Guard";
@@ -440,7 +429,7 @@ public class EndTests
     public void TreasureBoxNeedsThreeIdolsAndIsTakenOnce()
     {
         Play.Fresh();
-        Level(1, 9);
+        Play.Level(1, 9);
         xmGameEnd end = xmGameEnd.instance;
         end.Init();
         Assert.Equal("想获得宝藏，需要获得", end.Tip_Lab.Text);
@@ -461,7 +450,7 @@ public class EndTests
     public void ResultsTitleFollowsGoalsAndRankKeepsTheBest()
     {
         Play.Fresh();
-        Level(1, 24);
+        Play.Level(1, 24);
         xmGameEnd end = xmGameEnd.instance;
         CritterEscape.PickupsCollected = 1;
         end.Init();
@@ -484,7 +473,7 @@ public class EndTests
     public void ChallengeTypesPassOrFailTheThirdGoal()
     {
         Play.Fresh();
-        Level(1, 9);
+        Play.Level(1, 9);
         xmGameEnd end = xmGameEnd.instance;
         Func<int, int, int, int, int, bool> goal3 = (type, num, seen, count, pickups) =>
         {

@@ -6,15 +6,6 @@ using Xunit;
 public class LevelTests
 {
     // Chapter-1 level as its level button sets it up (9 opens on the HUD, 10 on a title page).
-    static CEPlayer Level(int num)
-    {
-        xmGameData.selectChapterNum = 1;
-        xmGameData.selectLevelNum = num;
-        xmGameData.selectChapterLevelNum = num;
-        Play.Load("Level" + num, 1f);
-        return CritterEscape.Player;
-    }
-
     static void Press(KeyCode key)
     {
         Input.SetKey(key, true);
@@ -33,7 +24,7 @@ public class LevelTests
     public void LevelUiTitleHudPauseStoreAndMenu()
     {
         Play.Fresh();
-        Level(10);
+        Play.Level(1, 10);
         Assert.True(Play.Visible("StartTitle"));
         Assert.Equal(0f, Time.timeScale);
         Play.Click("Btn_Start");
@@ -64,7 +55,7 @@ public class LevelTests
     public void MusicChoiceIsSavedAndSurvivesRestart()
     {
         Play.Fresh();
-        Level(9);
+        Play.Level(1, 9);
         dfButton music = Play.Get<dfButton>("Btn_Music");
         Assert.True(CritterEscape.IsMuted && music.Opacity == 0.5f && CritterEscape.Game.ActiveTheme.volume == 0f);
         Press(KeyCode.Escape);
@@ -85,7 +76,7 @@ public class LevelTests
     public void ControlSchemeSwitchesBetweenJoystickAndDrawnPath()
     {
         Play.Fresh();
-        Level(9);
+        Play.Level(1, 9);
         GameObject main = GameObject.Find("Main");
         Assert.Equal(CritterEscape.ControlSchemes.JoystickFixed, CritterEscape.ControlScheme);
         Assert.True(PlayerPrefs.GetInt("GameCtrl") == 2 && main.GetComponent<LineDrawer>() == null);
@@ -111,7 +102,7 @@ public class LevelTests
     public void SavedPathSchemeComesBackOnRestart()
     {
         Play.Fresh();
-        Level(9);
+        Play.Level(1, 9);
         Press(KeyCode.Escape);
         Play.Click("Btn_PathFinding");
         Play.Click("Btn_Restart");
@@ -128,7 +119,7 @@ public class LevelTests
     public void KeysMoveThePlayerWithRunClipAndFootsteps()
     {
         Play.Fresh();
-        CEPlayer p = Level(9);
+        CEPlayer p = Play.Level(1, 9);
         Assert.True(Play.Visible("HUD") && !Play.Visible("StartTitle"));
         StringWriter log = new StringWriter();
         TextWriter console = Console.Out;
@@ -153,7 +144,7 @@ public class LevelTests
     public void DragMovesTowardPointerButNotInsideDeadZone()
     {
         Play.Fresh();
-        CEPlayer p = Level(9);
+        CEPlayer p = Play.Level(1, 9);
         Input.mousePosition = new Vector3(640, 360, 0);
         Input.SetMouseButton(0, true);
         Host.Step();
@@ -177,7 +168,7 @@ public class LevelTests
     public void DrawnPathIsWalkedAfterTheStrokeEnds()
     {
         Play.Fresh();
-        CEPlayer p = Level(9);
+        CEPlayer p = Play.Level(1, 9);
         Press(KeyCode.Escape);
         Play.Click("Btn_PathFinding");
         Play.Click("Btn_Resume");
@@ -205,7 +196,7 @@ public class LevelTests
     public void ItemButtonsSpendStockCountUseAndShowBars()
     {
         Play.Fresh();
-        CEPlayer p = Level(9);
+        CEPlayer p = Play.Level(1, 9);
         xmGameUI ui = xmGameUI.instance;
         Assert.False(Play.Visible("StealthFill") || Play.Visible("HulkFill") || Play.Visible("BoostFill") || Play.Visible("PauseTimeFill"));
         Play.Click("Btn_Item1");
@@ -233,7 +224,7 @@ public class LevelTests
     public void OutOfStockPromptFreezesAndLeadsBackOrToStore()
     {
         Play.Fresh();
-        Level(9);
+        Play.Level(1, 9);
         xmGameData.gameItem2Num = 0;
         Play.Click("Btn_Item1");
         Assert.True(Play.Visible("MessageItem") && Time.timeScale < 1e-6f && !CritterEscape.GameplayActive);
@@ -254,7 +245,7 @@ public class LevelTests
     public void TimeFreezeStopsNpcsAndRestartsOnSecondUse()
     {
         Play.Fresh();
-        Level(9);
+        Play.Level(1, 9);
         NPC_WelkGuard guard = Play.Get<NPC_WelkGuard>("WELKGUARD");
         NPC_WelkScientist scientist = Play.Get<NPC_WelkScientist>("SCIENTIST");
         Play.Click("Btn_Item5");
@@ -276,7 +267,7 @@ public class LevelTests
     public void SuperModeEndsFreezeAndBlocksEveryItem()
     {
         Play.Fresh();
-        CEPlayer p = Level(9);
+        CEPlayer p = Play.Level(1, 9);
         Play.Click("Btn_Item2");
         Play.Click("Btn_Item5");
         Play.Click("Btn_Item3");

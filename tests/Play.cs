@@ -63,6 +63,17 @@ public static class Play
 
     public static void Run(float seconds) { Host.Run(seconds); }
 
+    /// <summary>Opens level num of a chapter as its level button does and returns the player.</summary>
+    public static CEPlayer Level(int chapter, int num)
+    {
+        int id = xmGameData.GetLevelId(chapter, num);
+        xmGameData.selectChapterNum = chapter;
+        xmGameData.selectLevelNum = id;
+        xmGameData.selectChapterLevelNum = num;
+        Load("Level" + id, 1f);
+        return CritterEscape.Player;
+    }
+
     public static T Get<T>(string name) where T : Component
     {
         GameObject go = GameObject.Find(name);

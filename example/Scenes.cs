@@ -642,10 +642,11 @@ public static class Scenes
             slot.itemCountbg_Spr = Sprite("ItemCountBg" + i, slot);
             slot.itemCount_Lab = counts[i] = Label("Lab_Item" + i, slot);
         }
-        ui.UIItem1Number = counts[1];
-        ui.UIItem2Number = counts[2];
-        ui.UIItem3Number = counts[3];
-        ui.UIItem4Number = counts[4];
+        // Each slot shows the stock its BuyItem spends.
+        ui.UIItem2Number = counts[1];
+        ui.UIItem3Number = counts[2];
+        ui.UIItem4Number = counts[3];
+        ui.UIItem1Number = counts[4];
         ui.UIItem5Number = counts[5];
 
         xmHatPowerSlider hat = ui.hatSlider = Go("HatBar", bottom).AddComponent<xmHatPowerSlider>();

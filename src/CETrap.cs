@@ -5,7 +5,7 @@ using UnityEngine;
 /// <summary>
 /// A trap on a trigger collider. A character entering it while IsActive is passed to
 /// OnTriggerCharacter; the subclasses decide whom it harms (AffectsPlayer, AffectsEnemies).
-/// ResidingColliders belongs to the subclasses: the base never changes it.
+/// A collider leaving the trigger is removed from ResidingColliders, which the subclasses fill.
 /// </summary>
 public class CETrap : REActor
 {
@@ -21,6 +21,11 @@ public class CETrap : REActor
 		{
 			OnTriggerCharacter(other);
 		}
+	}
+
+	protected void OnTriggerExit(Collider other)
+	{
+		ResidingColliders.Remove(other);
 	}
 
 	public virtual void OnTriggerCharacter(Collider obj) {}

@@ -59,10 +59,11 @@ public class CritterEscape : MonoBehaviour
     /// <summary>
     /// Drag control read by CEPlayer: DFocus is where the left button went down, DTouch where the
     /// pointer is now, DMagnitude the drag length over a tenth of the screen height (at most 1).
+    /// Both are measured from the top of the screen, as CEPlayer expects.
     /// </summary>
     void Update()
     {
-        Vector2 point = Input.mousePosition;
+        Vector2 point = new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y);
         if (!Input.GetMouseButton(0) || !dragging)
             DFocus = point;
         dragging = Input.GetMouseButton(0);

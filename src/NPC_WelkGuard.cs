@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Guard: roams its waypoints until it sees the player (ViewRange, doubled while the alarm is
-/// on), then chases at RunSpeed as one of the player's Assailants and catches it within
+/// Guard: roams its waypoints until it sees the player (ViewRange; while the alarm is on, at any
+/// distance), then chases at RunSpeed as one of the player's Assailants and catches it within
 /// CatchRange. A Hulk or MightyMuck player knocks it out; time freeze (CtrlNPC) stops it.
 /// </summary>
 public class NPC_WelkGuard : CECharacter
@@ -25,7 +25,7 @@ public class NPC_WelkGuard : CECharacter
 		base.OnAITick();
 		CEPlayer p = CritterEscape.Player;
 		if (p == null || CtrlNPC.isDIsable || KnockedOutByPlayer()) return;
-		if (SeesPlayer(CritterEscape.Alarmed ? ViewRange * 2 : ViewRange))
+		if (SeesPlayer(CritterEscape.Alarmed ? float.PositiveInfinity : ViewRange))
 		{
 			if (!Chasing)
 			{

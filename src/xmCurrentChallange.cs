@@ -275,7 +275,9 @@ public class xmCurrentChallange : MonoBehaviour {
             // Reaching the crystal target ends the level once: GameplayEnded stops these ticks.
             if (xmGameData.challangeNum >= CritterEscape.challangeData.number)
             {
+                CritterEscape.GameplayActive = false;
                 CritterEscape.GameplayEnded = true;
+                CritterEscape.Player.AtDestination = true;
                 xmGameUI.instance.StartCoroutine(xmGameUI.instance.ShowEnd2());
             }
         }
@@ -326,7 +328,9 @@ public class xmCurrentChallange : MonoBehaviour {
             UpdateChallange();
             if (xmGameData.challangeNum >= CritterEscape.challangeData.number && !CritterEscape.GameplayEnded)
             {
+                CritterEscape.GameplayActive = false;
                 CritterEscape.GameplayEnded = true;
+                CritterEscape.Player.AtDestination = true;
                 xmGameUI.instance.StartCoroutine(xmGameUI.instance.ShowEnd2());
             }
         }

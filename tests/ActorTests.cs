@@ -115,9 +115,11 @@ public class ActorTests
         p = Restarted();
         Trap_TrapDoor pit = Play.Get<Trap_TrapDoor>("Trap_TrapDoor");
         MoveTo(p, -12, -12);
-        Assert.False(pit.IsOpen);
+        MoveTo(p, -5, -13);
         Play.Run(1.5f);
         Assert.True(pit.IsOpen);
+        Assert.False(p.HasDied);
+        MoveTo(p, -12, -12);
         Assert.True(p.HasDied);
     }
 
@@ -177,7 +179,7 @@ public class ActorTests
         Assert.False(p.HasDied);
     }
 
-    [Fact] // Job 19: the scientist raises the alarm, which doubles the guard's sight; the guard chases and catches
+    [Fact] // Job 19: the scientist raises the alarm, which sends the guard after the player from afar; it catches
     public void Scientist_RaisesAlarm_GuardChasesAndCatches()
     {
         Play.Fresh();
@@ -189,6 +191,7 @@ public class ActorTests
         MoveTo(p, 33, 33);
         Play.Run(0.3f);
         Assert.True(CritterEscape.Alarmed);
+        Assert.Contains(guard, p.Assailants);
         MoveTo(p, -29, 29);
         Play.Run(0.3f);
         Assert.Contains(guard, p.Assailants);

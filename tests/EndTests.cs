@@ -89,6 +89,7 @@ public class EndTests
             ((GameObject)UnityEngine.Object.Instantiate(crystal)).transform.position = new Vector3(x, 0, 0);
         Play.Hold(KeyCode.D, 0.85f);
         Play.Run(1.5f);
+        Play.Hold(KeyCode.Escape, 0.1f);
         Assert.True(Play.Visible("End2"));
         Assert.Equal("30", xmGameData.currentCrystal);
         Play.Run(3f);

@@ -151,7 +151,7 @@ public class LevelTests
         Input.mousePosition = new Vector3(650, 365, 0);
         Play.Run(0.5f);
         Assert.Equal(Vector3.zero, p.transform.position);
-        Input.mousePosition = new Vector3(640, 200, 0);
+        Input.mousePosition = new Vector3(640, 520, 0);
         Play.Run(0.5f);
         Assert.True(p.transform.position.z > 5f && Math.Abs(p.transform.position.x) < 0.01f, "moved to " + p.transform.position);
         Assert.Equal("run", p.currentPlayer.animation.playing);
@@ -201,7 +201,7 @@ public class LevelTests
         Assert.False(Play.Visible("StealthFill") || Play.Visible("HulkFill") || Play.Visible("BoostFill") || Play.Visible("PauseTimeFill"));
         Play.Click("Btn_Item1");
         Assert.True(p.StealthMode && Play.Visible("StealthFill") && ui.usedItem1Num == 1 && ui.usedItem2Num == 0);
-        Assert.True(Items() == "21222" && Play.Text("Lab_Item2") == "1");
+        Assert.True(Items() == "21222" && Play.Text("Lab_Item1") == "1" && Play.Text("Lab_Item2") == "2");
         Play.Click("Btn_Item2");
         Assert.True(p.HulkMode && Play.Visible("HulkFill") && ui.usedItem2Num == 1 && Items() == "21122");
         Assert.Equal(new Vector3(8, 8, 8), p.currentPlayer.transform.localScale);

@@ -126,7 +126,11 @@ public class MenuTests
         Play.Click("Btn_OptMusic");
         Assert.Equal("Option(1)", Play.Get<dfButton>("Btn_OptMusic").BackgroundSprite);
         Play.Click("Btn_OptionsBack");
+        GUI.Clicked = "确定";
+        Host.Step();
         Play.Click("Btn_Quit");
+        Assert.True(Play.Get<QuitCtrl>("QuitCtrl").canShow);
+        Assert.False(Host.QuitRequested);
         GUI.Clicked = "返回";
         Host.Step();
         Assert.False(Play.Get<QuitCtrl>("QuitCtrl").canShow);

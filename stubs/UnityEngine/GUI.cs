@@ -7,7 +7,7 @@ namespace UnityEngine
 
         public static GUISkin skin = new GUISkin();
 
-        // Text of the button the host clicked; GUI.Button with that text returns true once.
+        // Text of the button the host clicked this frame; GUI.Button with that text returns true once.
         public static string Clicked;
 
         public static void Box(Rect position, string text)

@@ -47,6 +47,7 @@ namespace UnityEngine
             RunCoroutines(false);
             RunInvokes();
             Dispatch("OnGUI");
+            GUI.Clicked = null;
             inEndOfFrame = true;
             RunCoroutines(true);
             inEndOfFrame = false;

@@ -1,5 +1,5 @@
 // The start: plays Unity's part for the game (settings, scenes, frames, input) and reads typed commands:
-// hold <KeyCode> <seconds>, click <control name>, wait <seconds>, quit. Progress is kept in game.prefs
+// hold <KeyCode> <seconds>, click <control name>, type <control name> <text>, wait <seconds>, quit. Progress is kept in game.prefs
 // (or the path given as the first argument or in GAME_PREFS).
 using System;
 using System.Collections.Generic;
@@ -55,6 +55,8 @@ public static class Program
                     return "";
                 case "click":
                     return Click(w[1]);
+                case "type":
+                    return Type(w[1], w.Length > 2 ? w[2] : "");
                 case "wait":
                     Host.Run(Seconds(w[1]));
                     return "";
@@ -65,7 +67,7 @@ public static class Program
         }
         catch (Exception e) when (e is IndexOutOfRangeException || e is FormatException || e is ArgumentException)
         {
-            return "  (usage: hold <KeyCode> <seconds> | click <name> | wait <seconds> | quit)";
+            return "  (usage: hold <KeyCode> <seconds> | click <name> | type <name> <text> | wait <seconds> | quit)";
         }
     }
 
@@ -90,6 +92,17 @@ public static class Program
         }
         Host.Step();
         return note;
+    }
+
+    // Types into the named text box, as the on-screen keyboard would.
+    static string Type(string name, string text)
+    {
+        GameObject go = GameObject.Find(name);
+        dfTextbox box = go == null ? null : go.GetComponent<dfTextbox>();
+        if (box == null) return "  (no such text box)";
+        box.Text = text;
+        Host.Step();
+        return "";
     }
 
     static void Print(string command)

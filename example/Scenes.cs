@@ -225,7 +225,10 @@ public static class Scenes
         Local("Lab_Options", Button("Btn_Options", main, () => Menu.instance.OpenPage(4)), "menu_options");
         Button("Btn_Help", main, () => Menu.instance.OpenPage(5));
         Local("Lab_Quit", Button("Btn_Quit", main, () => GameObject.Find("QuitCtrl").GetComponent<QuitCtrl>().canShow = true), "menu_quit");
-        menu.Btn_Sign = Button("Btn_Sign", main);
+        menu.phoneNum_Txt = Make<dfTextbox>("Txt_Phone", main);
+        menu.Btn_Sign = Button("Btn_Sign", main, () => Menu.instance.SignUp());
+        menu.activeCode_Txt = Make<dfTextbox>("Txt_ActiveCode", main);
+        Button("Btn_ActiveCode", main, () => Menu.instance.ActiveCode());
         dfLabel version = Label("Lab_Version", main);
         version.gameObject.AddComponent<VresionCtr>().FpsTip = version;
 
@@ -236,12 +239,12 @@ public static class Scenes
 
         dfPanel options = menu.pages[4] = Panel("OptionsPage", root, false);
         optionstart controls = options.gameObject.AddComponent<optionstart>();
-        controls.joybutton = Button("Btn_OptJoystick", options, () => PlayerPrefs.SetInt("GameCtrl", 2));
-        controls.pathbutton = Button("Btn_OptPath", options, () => PlayerPrefs.SetInt("GameCtrl", 1));
+        controls.joybutton = Button("Btn_OptJoystick", options, () => controls.SelectJoystick());
+        controls.pathbutton = Button("Btn_OptPath", options, () => controls.SelectPath());
         dfButton music = Button("Btn_OptMusic", options);
         Btn_PauseAudioEvents musicLook = music.gameObject.AddComponent<Btn_PauseAudioEvents>();
         musicLook.Self = music;
-        music.Click += (c, e) => { musicLook.Changestate(); PlayerPrefs.SetInt("musicvolume", PlayerPrefs.GetInt("musicvolume") == 0 ? 1 : 0); };
+        music.Click += (c, e) => musicLook.ToggleMusic();
         Button("Btn_OptionsBack", options, () => Menu.instance.OpenPage(0));
 
         dfPanel help = menu.pages[5] = Panel("HelpPage", root, false);
@@ -318,11 +321,15 @@ public static class Scenes
         Button("Btn_LevelBack", page, () => Menu.instance.OpenPage((int)Menu.MenuPageType.SelectChapter));
     }
 
-    // The store page of the menu and of a level: items, characters, crystal and coin packs.
+    // The store page of the menu and of a level: a tab strip over its four pages (Menu.StorePageType order):
+    // items, characters, crystal and coin packs.
     static void StorePage(dfPanel page, Action back)
     {
-        Make<dfTabstrip>("StoreTabs", page);
-        dfPanel items = Panel("StoreItems", page);
+        dfTabstrip tabs = Make<dfTabstrip>("StoreTabs", page);
+        foreach (string tab in new[] { "Tab_Items", "Tab_Characters", "Tab_Crystals", "Tab_Coins" }) Button(tab, tabs);
+        dfPanel pages = Panel("StorePages", page);
+        tabs.TabPages = pages;
+        dfPanel items = Panel("StoreItems", pages);
         for (int i = 1; i <= 5; i++)
         {
             xmStoreItem item = Go("StoreItem" + i, items).AddComponent<xmStoreItem>();
@@ -332,7 +339,7 @@ public static class Scenes
             item.ItemStateLabel = Label("Lab_StoreItemState" + i, item);
             item.ButtonStateLabel = Label("Lab_StoreItemButton" + i, item);
         }
-        dfPanel characters = Panel("StoreCharacters", page);
+        dfPanel characters = Panel("StoreCharacters", pages);
         Ctrl_Scroller scroller = characters.gameObject.AddComponent<Ctrl_Scroller>();
         scroller.playerSelect_Panel = characters;
         scroller.CoverFlow = characters.gameObject.AddComponent<dfCoverflowStore>();
@@ -354,13 +361,13 @@ public static class Scenes
             card.LockBg = Sprite("CharacterLock" + id, g);
             card.CharacterIcon = Sprite("CharacterIcon" + id, g);
             card.btnBuy = Button("Btn_BuyCharacter" + id, g, buy[id]);
-            card.btnUse = Button("Btn_UseCharacter" + id, g);
+            card.btnUse = Button("Btn_UseCharacter" + id, g, () => card.UseCharacter());
             card.labUsing = Label("Lab_CharacterUsing" + id, g, "使用中");
             card.labUsing.IsVisible = false;
             card.sprLock = Sprite("CharacterLockIcon" + id, g);
         }
-        dfPanel crystals = Panel("StoreCrystals", page);
-        dfPanel coins = Panel("StoreCoins", page);
+        dfPanel crystals = Panel("StoreCrystals", pages);
+        dfPanel coins = Panel("StoreCoins", pages);
         Action[] buyCrystals = { null, () => xmStoreSDK.instance.PurchaseCrystal1(), () => xmStoreSDK.instance.PurchaseCrystal2(), () => xmStoreSDK.instance.PurchaseCrystal3() };
         Action[] buyCoins = { null, () => xmStoreSDK.instance.PurchaseCoin1(), () => xmStoreSDK.instance.PurchaseCoin2(), () => xmStoreSDK.instance.PurchaseCoin3() };
         for (int i = 1; i <= 3; i++)
@@ -712,11 +719,7 @@ public static class Scenes
         results.tip1 = Sprite("GiftTip", end, false);
         results.Tip_Lab = Label("Lab_GiftTip", results.tip1);
         results.Tip_Lab2 = Label("Lab_GiftTip2", results.tip1);
-        results.getGiftButton = Button("Btn_GetGift", end, () =>
-        {
-            CtrlOpenGiftBox.Instance.RandomFun(false);
-            CtrlOpenGiftBox.Instance.OpenGift_Panel.IsVisible = true;
-        });
+        results.getGiftButton = Button("Btn_GetGift", end, () => CtrlOpenGiftBox.Instance.OpenGift());
         results.getGiftButton.IsEnabled = false;
         Button("Btn_EndMenu", end, () => xmGameUI.instance.LoadMenu());
         Button("Btn_EndRestart", end, () => xmGameUI.instance.ReStartLoad());
@@ -735,15 +738,7 @@ public static class Scenes
         gift.itemNum5_Lab = counts[5];
         gift.itemNum6_Lab = counts[6];
         gift.itemNum7_Lab = counts[7];
-        Button("Btn_GiftOK", panel, () =>
-        {
-            // The box of this level is taken: it is not offered again (xmGameEnd.Init reads the list).
-            xmGameEnd.instance.setTreasureCanGet(xmGameData.selectChapterNum, xmGameData.selectLevelNum, true);
-            xmGameEnd.instance.getGiftButton.IsEnabled = false;
-            CtrlOpenGiftBox.Instance.SaveGetgift();
-            CtrlOpenGiftBox.Instance.OpenGift_Panel.IsVisible = false;
-            xmGameEnd.instance.CloseGiftBox();
-        });
+        Button("Btn_GiftOK", panel, () => CtrlOpenGiftBox.Instance.TakeGift());
     }
 
     // Tutorial tips (Tutorial11SceneCtrl): each OK button sets the flag its tip waits for.

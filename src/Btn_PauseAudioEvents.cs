@@ -19,6 +19,15 @@ public class Btn_PauseAudioEvents : MonoBehaviour
 		}
 	}
 	
+	/// <summary>
+	/// The music button: flips the look and the saved setting.
+	/// </summary>
+	public void ToggleMusic()
+	{
+		Changestate();
+		PlayerPrefs.SetInt("musicvolume", PlayerPrefs.GetInt("musicvolume") == 0 ? 1 : 0);
+	}
+
 	public void Changestate()
 	{
 		if (PlayerPrefs.GetInt ("musicvolume") == 0) {

@@ -421,6 +421,28 @@ public class CtrlOpenGiftBox : MonoBehaviour
 		}
 	}
 	
+	/// <summary>
+	/// Btn_GetGift: draws a free gift and shows it.
+	/// </summary>
+	public void OpenGift ()
+	{
+		RandomFun (false);
+		OpenGift_Panel.IsVisible = true;
+	}
+
+	/// <summary>
+	/// Btn_GiftOK: the level's box is taken (xmGameEnd.Init no longer offers it), the gift is saved
+	/// and the box closes.
+	/// </summary>
+	public void TakeGift ()
+	{
+		xmGameEnd.instance.setTreasureCanGet (xmGameData.selectChapterNum, xmGameData.selectLevelNum, true);
+		xmGameEnd.instance.getGiftButton.IsEnabled = false;
+		SaveGetgift ();
+		OpenGift_Panel.IsVisible = false;
+		xmGameEnd.instance.CloseGiftBox ();
+	}
+
 	public void SaveGetgift ()
 	{
 		xmGameData.currentCoins = (int.Parse (xmGameData.currentCoins) + num1).ToString ();

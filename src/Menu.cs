@@ -54,6 +54,8 @@ public class Menu : MonoBehaviour {
 	public dfProgressBar loadProgress;
 	public dfLabel progressTip_Lab;
 	public dfButton Btn_Sign;
+	public dfTextbox phoneNum_Txt;
+	public dfTextbox activeCode_Txt;
 	public bool isSigning = false;
 	public MenuPageType storeFromType = MenuPageType.Menu;
 	// Scene of xmtransLoading, the story frames shown before the first level.
@@ -134,6 +136,20 @@ public class Menu : MonoBehaviour {
 			}
 			yield return null;
 		}
+	}
+
+	/// <summary>
+	/// Btn_Sign: signs up for the activity with the typed phone number.
+	/// </summary>
+	public void SignUp(){
+		xmStoreSDK.instance.StartCoroutine("ActiveSignUp", phoneNum_Txt.Text);
+	}
+
+	/// <summary>
+	/// The code button: checks the typed activation code, then uses it.
+	/// </summary>
+	public void ActiveCode(){
+		xmStoreSDK.instance.StartCoroutine("CheckActiveCode", activeCode_Txt.Text);
 	}
 
 	public void SignUpSuccess(){

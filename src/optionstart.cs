@@ -22,6 +22,16 @@ public class optionstart : MonoBehaviour
 		}
 	}
 	
+	public void SelectJoystick()
+	{
+		PlayerPrefs.SetInt("GameCtrl", 2);
+	}
+
+	public void SelectPath()
+	{
+		PlayerPrefs.SetInt("GameCtrl", 1);
+	}
+
 	void Update()
 	{
 		// Rechecked every frame so the buttons follow a change made by other scripts.

@@ -126,6 +126,20 @@ public class xmStoreCharacterItem : MonoBehaviour
 		
 	}
 
+	/// <summary>
+	/// btnUse: this character goes into use (7), the one in use before goes back to owned (5).
+	/// </summary>
+	public void UseCharacter()
+	{
+		for(int i = 1; i < xmGameData.rolesPlayerHave.Length; i++)
+		{
+			if(xmGameData.rolesPlayerHave[i] == 7)
+				xmGameData.rolesPlayerHave[i] = 5;
+		}
+		xmGameData.rolesPlayerHave[id] = 7;
+		xmGameData.SaveLevelData();
+	}
+
 	// Update is called once per frame
 	void Update () 
 	{

@@ -280,8 +280,7 @@ public class ActorTests
         Play.Click("Btn_Revive");
         Assert.True(p.HasDied);
         Assert.Equal("5", xmGameData.currentCrystal);
-        Assert.True(Play.Visible("Store"));
-        Assert.Equal((int)Menu.StorePageType.crystals, xmGameUI.instance.tabStrip.SelectedIndex);
+        Assert.True(Play.Visible("Store") && Play.Visible("StoreCrystals") && !Play.Visible("StoreItems"));
     }
 
     [Fact] // Rule: with character 6 in use the first hit only blinks; the next hit after the blink kills

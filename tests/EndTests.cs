@@ -374,6 +374,7 @@ public class EndTests
         Play.Fresh();
         Play.Load("Menu");
         Play.Click("Btn_Store");
+        Play.Click("Tab_Characters");
         dfCoverflowStore flow = Play.Get<dfCoverflowStore>("StoreCharacters");
         flow.selectedIndex = 0;
         Host.Step();

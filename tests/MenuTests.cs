@@ -26,6 +26,13 @@ public class MenuTests
         Assert.True(done(), "no answer");
     }
 
+    // Types into a text box and taps the button beside it.
+    static void Enter(string box, string text, string button)
+    {
+        Play.Get<dfTextbox>(box).Text = text;
+        Play.Click(button);
+    }
+
     // Idols earned level by level through chapters 1 to 3, three a level.
     static void Stars(int count)
     {
@@ -89,7 +96,7 @@ public class MenuTests
         Assert.Empty(Host.Errors);
     }
 
-    // Job 8: store labels; a character bought through the store's success path is paid in coins and owned; its card follows.
+    // Job 8: store labels and tabs; a character bought through the store's success path is paid in coins, owned and chosen; its card follows.
     [Fact]
     public void StoreShowsPricesAndSellsCharacterForCoins()
     {
@@ -100,7 +107,9 @@ public class MenuTests
         Assert.Equal(new[] { "加速", "5" }, new[] { Play.Text("Lab_StoreItemName1"), Play.Text("Lab_StoreItemNum1") });
         Assert.Equal(new[] { "600宝石", "10元" }, new[] { Play.Text("Lab_CrystalPack2"), Play.Text("Lab_CrystalPrice2") });
         Assert.Equal(new[] { "3000金币", "20元" }, new[] { Play.Text("Lab_CoinPack3"), Play.Text("Lab_CoinPrice3") });
-        Assert.True(Play.Visible("CharacterLock2"));
+        Assert.True(Play.Visible("StoreItems") && !Play.Visible("StoreCharacters") && !Play.Visible("StoreCoins"));
+        Play.Click("Tab_Characters");
+        Assert.True(Play.Visible("CharacterLock2") && !Play.Visible("StoreItems"));
         Play.Click("Btn_BuyCharacter2");
         Play.Run(0.5f);
         Assert.Equal(5, xmGameData.rolesPlayerHave[2]);
@@ -110,6 +119,11 @@ public class MenuTests
         Assert.True(Play.Visible("Btn_UseCharacter2"));
         Assert.False(Play.Visible("CharacterLock2"));
         Assert.Equal("112", PlayerPrefs.GetString("Coins"));
+        Play.Click("Btn_UseCharacter2");
+        Play.Run(0.5f);
+        Assert.Equal(2, xmGameData.selectPlayerId);
+        Assert.True(Play.Visible("Btn_UseCharacter1") && !Play.Visible("Btn_UseCharacter2"));
+        Assert.Equal("0,5,7", PlayerPrefs.GetString("Roles").Substring(0, 5));
     }
 
     // Job 9: control-mode look, music button look and the quit dialog.
@@ -125,6 +139,7 @@ public class MenuTests
         Assert.Equal("Option(2)", Play.Get<dfButton>("Btn_OptMusic").BackgroundSprite);
         Play.Click("Btn_OptMusic");
         Assert.Equal("Option(1)", Play.Get<dfButton>("Btn_OptMusic").BackgroundSprite);
+        Assert.Equal(1, PlayerPrefs.GetInt("musicvolume"));
         Play.Click("Btn_OptionsBack");
         GUI.Clicked = "确定";
         Host.Step();
@@ -146,13 +161,13 @@ public class MenuTests
     public void ActivationCodeAndSignUpAreRefused()
     {
         Open();
-        xmStoreSDK.instance.StartCoroutine("CheckActiveCode", "GIFT2014");
+        Enter("Txt_ActiveCode", "GIFT2014", "Btn_ActiveCode");
         Until(() => Play.Visible("MessagePage"));
         Assert.Equal("激活码错误！", Play.Text("Lab_MessageTitle"));
         Assert.Equal("激活码不存在或已被使用", Play.Text("Lab_MessageText"));
         Assert.Equal("0", xmGameData.currentCoins);
         Play.Click("Btn_MessageOK");
-        xmStoreSDK.instance.StartCoroutine("ActiveSignUp", "13800138000");
+        Enter("Txt_Phone", "13800138000", "Btn_Sign");
         Until(() => Play.Visible("MessagePage"));
         Assert.Equal("抱歉,未发现活动！", Play.Text("Lab_MessageText"));
         Play.Click("Btn_MessageOK");
@@ -202,13 +217,13 @@ public class MenuTests
         Open();
         foreach (string phone in new[] { "", "1391234567", "139123456789" })
         {
-            xmStoreSDK.instance.StartCoroutine("ActiveSignUp", phone);
+            Enter("Txt_Phone", phone, "Btn_Sign");
             Assert.True(Play.Visible("MessagePage"));
             Assert.Equal("抱歉,输入的手机号码错误", Play.Text("Lab_MessageText"));
             Play.Click("Btn_MessageOK");
         }
         Application.internetReachability = NetworkReachability.NotReachable;
-        xmStoreSDK.instance.StartCoroutine("ActiveSignUp", "13912345678");
+        Enter("Txt_Phone", "13912345678", "Btn_Sign");
         Assert.Equal("无法连接网络！", Play.Text("Lab_MessageText"));
         Assert.False(Menu.instance.isSigning);
         lock (PaymentServer.Received)
@@ -271,7 +286,7 @@ public class MenuTests
     {
         Open();
         Play.Click("Btn_Store");
-        foreach (string b in new[] { "Btn_BuyCoin1", "Btn_BuyCoin2", "Btn_BuyCoin3", "Btn_BuyCrystal1", "Btn_BuyCrystal2", "Btn_BuyCrystal3", "Btn_BuyCharacter3" })
+        foreach (string b in new[] { "Tab_Coins", "Btn_BuyCoin1", "Btn_BuyCoin2", "Btn_BuyCoin3", "Tab_Crystals", "Btn_BuyCrystal1", "Btn_BuyCrystal2", "Btn_BuyCrystal3", "Tab_Characters", "Btn_BuyCharacter3" })
             Play.Click(b);
         Play.Click("Btn_StoreBack");
         Play.Click("Btn_Play");

@@ -131,11 +131,7 @@ public class xmStoreCharacterItem : MonoBehaviour
 	/// </summary>
 	public void UseCharacter()
 	{
-		for(int i = 1; i < xmGameData.rolesPlayerHave.Length; i++)
-		{
-			if(xmGameData.rolesPlayerHave[i] == 7)
-				xmGameData.rolesPlayerHave[i] = 5;
-		}
+		xmGameData.rolesPlayerHave[xmGameData.selectPlayerId] = 5;
 		xmGameData.rolesPlayerHave[id] = 7;
 		xmGameData.SaveLevelData();
 	}

@@ -69,6 +69,7 @@ public class xmStoreCharacterItem : MonoBehaviour
 			
 				btnBuy.IsVisible=false;
 				btnUse.IsVisible=true;
+				labUsing.IsVisible=false;
 			}
 			else if(xmGameData.rolesPlayerHave[id]==7)
 			{
@@ -81,8 +82,6 @@ public class xmStoreCharacterItem : MonoBehaviour
 				btnBuy.IsVisible=false;
 				btnUse.IsVisible=false;
 				
-				// labUsing is shown here but never hidden again, so it stays visible once this
-				// entry was in use.
 				labUsing.IsVisible=true;
 			}
 		}
@@ -108,6 +107,7 @@ public class xmStoreCharacterItem : MonoBehaviour
 			
 				btnBuy.IsVisible=false;
 				btnUse.IsVisible=true;
+				labUsing.IsVisible=false;
 			}
 			else if(xmGameData.rolesPlayerHave[id]==7)
 			{

@@ -123,6 +123,7 @@ public class MenuTests
         Play.Run(0.5f);
         Assert.Equal(2, xmGameData.selectPlayerId);
         Assert.True(Play.Visible("Btn_UseCharacter1") && !Play.Visible("Btn_UseCharacter2"));
+        Assert.False(Play.Visible("Lab_CharacterUsing1"));
         Assert.Equal("0,5,7", PlayerPrefs.GetString("Roles").Substring(0, 5));
     }
 

@@ -11,7 +11,7 @@ public class AnimatorMove : MonoBehaviour {
 		if (Input.GetKey(KeyCode.A))
 		{
 			// Runs on every frame A is held, not only on the first press.
-			animator.CrossFade("run", float.NegativeInfinity);
+			animator.CrossFade("run", 0.15f);
 		}
 	}
 }

@@ -298,15 +298,14 @@ public class TrailMarkerScript : CEPickup {
 
 	public override void OnActivate(GameObject source)
 	{
-		// The first activation from any source sets this flag, including a source that is not the
-		// player.
+		// Only the player's activation sets this flag; other sources leave the marker waiting.
 		if(!HasActivated) {
-			HasActivated = true;
 			if(sActivate != null) {
 				CritterEscape.PlaySound(sActivate, Vector3.zero, 0.5f);
 			}
 			CEPlayer p = source.gameObject.GetComponent<CEPlayer>();
 			if(p != null) {
+				HasActivated = true;
 				foreach(GameObject o in Children) Destroy(o);
 				if(IsPrologueCompletionMarker)
 				{

@@ -111,6 +111,7 @@ public class CEPlayer : CECharacter
 
 
     public GameObject currentPlayer;
+	private int currentPlayerId;
     public GameObject[] players;
 	public SkinnedMeshRenderer[] materials;
 	public SkinnedMeshRenderer[] crystalMats;
@@ -181,8 +182,8 @@ public class CEPlayer : CECharacter
 	
 	/// <summary>
 	/// Switches the visible skin and applies that skin's perks. Id 4 forces the "Winged" hat and
-	/// adds 4 to Speed. Leaving id 4 while that hat is still set takes the 4 back off, and
-	/// DeactivateHat("Winged") does the same.
+	/// adds 4 to Speed. Leaving id 4 while that hat is still set takes the 4 back off and clears
+	/// the hat, as DeactivateHat("Winged") takes the 4 off.
 	/// </summary>
 	public void SelectPlayer(int id)
     {
@@ -193,6 +194,7 @@ public class CEPlayer : CECharacter
 		}
 		else if (id != 4 && CritterEscape.ActiveHat == "Winged")
 		{
+			CritterEscape.ActiveHat = string.Empty;
 			Speed -= 4;
 		}
 		
@@ -218,6 +220,7 @@ public class CEPlayer : CECharacter
 		// Indexes players with id directly, so id must lie in 0..players.Length-1. Index 0 can be
 		// selected, but the loop below never activates or hides it.
 		currentPlayer = players[id];
+		currentPlayerId = id;
 		// Only the chosen index is switched on; all others are switched off. Each one's crystal
 		// material is hidden either way. The null check covers only the hide branch.
 		for (int i = 1; i < players.Length; i++)
@@ -675,6 +678,8 @@ public class CEPlayer : CECharacter
 			xmGameData.SaveLevelData();
 			CritterEscape.GameplayActive = true;
 			HasDied = false;
+			WasBurned = WasMelted = WasSliced = false;
+			SetMaterialColor(BaseColor);
 			// Speed is set to a fixed 17 rather than restored from before the death.
 			Speed = 17;
 		
@@ -695,7 +700,7 @@ public class CEPlayer : CECharacter
 			if (isHasSplatter)
 			{
 				isHasSplatter = false;	
-				materials[xmGameData.selectPlayerId].enabled = true;
+				materials[currentPlayerId].enabled = true;
 				Destroy(splat1);
 			}
 		StartCoroutine("CountRevivetime");
@@ -713,6 +718,7 @@ public class CEPlayer : CECharacter
 		CritterEscape.Player.MightyMuckActive = false;
 		ReviveAni = false;
 		AttackRange = 16;
+		StartCoroutine("FootstepsRoutine");
 	}
 
 	/// <summary>
@@ -1200,7 +1206,7 @@ public class CEPlayer : CECharacter
 				Speed = 0;
 				// Hides the skin's mesh and puts a splat in its place, parented so it moves with
 				// the critter. Relive undoes both.
-				materials[xmGameData.selectPlayerId].enabled = false;
+				materials[currentPlayerId].enabled = false;
 				GameObject splat = Instantiate(CritterSplatPrefab) as GameObject;
 				splat1 = splat;
 				splat.transform.position = CachedTransform.position + new Vector3(0, 0.3f, 0);
@@ -1231,11 +1237,12 @@ public class CEPlayer : CECharacter
 			HasDied = true;
 			Time.timeScale = 1;
 			Speed = 0;
-			materials[xmGameData.selectPlayerId].enabled = false;
+			materials[currentPlayerId].enabled = false;
 			GameObject splat = Instantiate(CritterSplatPrefab) as GameObject;
 			splat1 = splat;
 			splat.transform.position = CachedTransform.position + new Vector3(0, 0.3f, 0);
 			splat.transform.parent = CachedTransform;
+			CritterEscape.PlaySound(sSmashed, Vector3.zero);
 			yield return new WaitForSeconds(1.5f);
 			CritterEscape.LevelFailCount++;
 			if (CritterEscape.LevelFailCount >= 3)
@@ -2011,6 +2018,7 @@ public class CEPlayer : CECharacter
 			StopCoroutine("HulkRevertRoutine");
 			HulkOff();
 		}
+		StopCoroutine("Lightning");
 		Invoke("PlaySuperSound", 0.3f);
 		SelectPlayer(1);
 		pifengMat.enabled = true;
@@ -2190,13 +2198,13 @@ public class CEPlayer : CECharacter
 	{
 		if(theColor.a != 1)
 		{
-			materials[xmGameData.selectPlayerId].material.shader = UnlitAlphaShader;
-			materials[xmGameData.selectPlayerId].material.SetColor("_MyColor", theColor);
+			materials[currentPlayerId].material.shader = UnlitAlphaShader;
+			materials[currentPlayerId].material.SetColor("_MyColor", theColor);
 		}
 		else  
 		{
-			materials[xmGameData.selectPlayerId].material.shader = UnlitShader;
-			materials[xmGameData.selectPlayerId].material.SetColor("_Color", theColor);
+			materials[currentPlayerId].material.shader = UnlitShader;
+			materials[currentPlayerId].material.SetColor("_Color", theColor);
 		}
 	}
 	
@@ -2400,7 +2408,7 @@ public class CEPlayer : CECharacter
 			WelkHat.enabled = false;
 		}
 		Speed = 0;
-		crystalMats[xmGameData.selectPlayerId].enabled = true;
+		crystalMats[currentPlayerId].enabled = true;
 		currentPlayer.animation.Play("friforce");
 		t.parent = TriforceBone;
 		// Offsets that place the pickup in the hand bone of the "friforce" clip.
@@ -2426,7 +2434,7 @@ public class CEPlayer : CECharacter
 		IsFrozen = true;
 		HulkStop();
 		Speed = 0;
-		crystalMats[xmGameData.selectPlayerId].enabled = true;
+		crystalMats[currentPlayerId].enabled = true;
 
 		currentPlayer.animation.Play("friforce");
 
@@ -2468,7 +2476,7 @@ public class CEPlayer : CECharacter
 			EnableRenderers(HelmetRenderers);
 			WelkHat.enabled = false;
 		}
-		CachedCritterModel.animation.Play("triforce");
+		currentPlayer.animation.Play("friforce");
 
 		t.parent = TriforceBone;
 		t.localPosition = new Vector3(-0.88f, -0.97f, -0.16f);
@@ -2732,7 +2740,7 @@ public class CEPlayer : CECharacter
 				{
 					PrimaryCritterRenderer.material = BaseCritterMaterial;
 				}
-				CritterEscape.EnemyViewMod = 0.8f;
+				CritterEscape.EnemyViewMod = 1;
 				break;
 			case "Tophat": 		CritterEscape.SetThemeToBase(); break;
 			case "Viking": 		CritterEscape.SetThemeToBase(); break;

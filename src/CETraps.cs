@@ -17,7 +17,7 @@ public class Trap_Firepit : CETrap {
 			CritterEscape.PlaySound(sActivate, CachedTransform.position, 5.3f);
 		}
 		yield return new WaitForSeconds(0.5f);
-		IsActive = true;
+		IsActive = fire.emit;
 	}
 	
 	void TurnOff()
@@ -96,7 +96,7 @@ public class Trap_Firepit : CETrap {
 	public override void OnActivate(GameObject source)
 	{
 		base.OnActivate(source);
-		if(IsActive) 
+		if(IsActive || fire.emit) 
 		{
 			TurnOff();
 		} else {

@@ -18,13 +18,11 @@ public class CtrlNPC_Guardamaton : MonoBehaviour
     }
     public void Destroy_NPCWelkScientist()
     {
-        // The cached reference is not refreshed after Add, so a second destroy targets the removed
-        // component.
         Destroy(Guardamaton);
     }
     public void Add_NPCWelkScientist()
     {
-        gameObject.AddComponent<NPC_Guardamaton>();
+        Guardamaton = gameObject.AddComponent<NPC_Guardamaton>();
 
     }
 }

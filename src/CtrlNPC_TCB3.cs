@@ -18,12 +18,11 @@ public class CtrlNPC_TCB3 : MonoBehaviour
 	}
     public void Destroy_NPCWelkScientist()
     {
-        // Destroy acts only on the component cached in Start, not on one added later.
         Destroy(TCB3);
     }
     public void Add_NPCWelkScientist()
     {
-        gameObject.AddComponent<NPC_TCB3>();
+        TCB3 = gameObject.AddComponent<NPC_TCB3>();
 
     }
 }

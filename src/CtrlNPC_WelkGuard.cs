@@ -18,13 +18,11 @@ public class CtrlNPC_WelkGuard : MonoBehaviour
 	}
     public void Destroy_NPCWelkScientist()
     {
-        // The reference cached in Start stays stale after Add, so repeated cycles do not remove
-        // the new component.
         Destroy(WelkGuard);
     }
     public void Add_NPCWelkScientist()
     {
-        gameObject.AddComponent<NPC_WelkGuard>();
+        WelkGuard = gameObject.AddComponent<NPC_WelkGuard>();
 
     }
 }

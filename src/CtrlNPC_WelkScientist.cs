@@ -19,12 +19,11 @@ public class CtrlNPC_WelkScientist : MonoBehaviour
     }
     public void Destroy_NPCWelkScientist()
     {
-        // Only the component cached in Start is destroyed. A component added later by Add stays.
         Destroy(WelkScientist);
     }
     public void Add_NPCWelkScientist()
     {
-        gameObject.AddComponent<NPC_WelkScientist>();
+        WelkScientist = gameObject.AddComponent<NPC_WelkScientist>();
 
     }
 }

@@ -21,6 +21,8 @@ public class Logo : MonoBehaviour
 
     private Color color = new Color(1, 1, 1, 0);
     private Color color2 = new Color(1, 1, 1, 1);
+    // Each Fade takes the next number; an older fade stops once a newer one has started.
+    int fadeNum;
     public float f1 = 0.8f;
     public float f2 = 0.45f;
 
@@ -117,9 +119,11 @@ public class Logo : MonoBehaviour
     {
         // Each fixed step closes speed of the remaining gap. At 0.01 and 50 steps a second, 3 s
         // still leaves about 22%.
+        int num = ++fadeNum;
         while (a != b)
         {
             yield return new WaitForFixedUpdate();
+            if (num != fadeNum) yield break;
             a = Color.Lerp(a, b, speed);
             logo.color = a;
         }

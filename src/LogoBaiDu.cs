@@ -23,6 +23,8 @@ public class LogoBaiDu : MonoBehaviour {
     public float f3 = 0.45f;
     Color color = new Color(1, 1, 1, 0);
     Color color2 = new Color(1, 1, 1, 1);
+    // Each Fade takes the next number; an older fade stops once a newer one has started.
+    int fadeNum;
 
     void Awake() {
         color = new Color(logo.color.r, logo.color.g, logo.color.b, 0);
@@ -141,9 +143,11 @@ public class LogoBaiDu : MonoBehaviour {
     {
         // Each fixed step closes speed of the remaining gap, leaving (1 - speed)^n. At 0.1, 50
         // steps leave about 0.5%.
+        int num = ++fadeNum;
         while (a != b)
         {
             yield return new WaitForFixedUpdate();
+            if (num != fadeNum) yield break;
             a = Color.Lerp(a, b, speed);
             logo.color = a;
         }

@@ -24,6 +24,8 @@ public class LogoJidi : MonoBehaviour {
 
     Color color = new Color(1, 1, 1, 0);
     Color color2 = new Color(1, 1, 1, 1);
+    // Each Fade takes the next number; an older fade stops once a newer one has started.
+    int fadeNum;
 
     void Awake() {
         color = new Color(logo.color.r, logo.color.g, logo.color.b, 0);
@@ -136,13 +138,16 @@ public class LogoJidi : MonoBehaviour {
     }
 
     /// <summary>
-    /// Ends only once a compares equal to b. Each fixed step closes speed of the remaining gap.
+    /// Ends once a compares equal to b, or once a newer fade has started. Each fixed step closes
+    /// speed of the remaining gap.
     /// </summary>
     IEnumerator Fade(Color a, Color b, float speed)
     {
+        int num = ++fadeNum;
         while (a != b)
         {
             yield return new WaitForFixedUpdate();
+            if (num != fadeNum) yield break;
             a = Color.Lerp(a, b, speed);
             logo.color = a;
         }

@@ -30,6 +30,8 @@ public class LogoMM_NewSplash : MonoBehaviour
 
     Color color = new Color(1, 1, 1, 0);
     Color color2 = new Color(1, 1, 1, 1);
+    // Each Fade takes the next number; an older fade stops once a newer one has started.
+    int fadeNum;
 
     void Awake()
     {
@@ -170,9 +172,11 @@ public class LogoMM_NewSplash : MonoBehaviour
     {
         // Each fixed step closes speed of the remaining gap. At 0.01 and 50 steps a second, 2 s
         // still leaves about 37%.
+        int num = ++fadeNum;
         while (a != b)
         {
             yield return new WaitForFixedUpdate();
+            if (num != fadeNum) yield break;
             a = Color.Lerp(a, b, speed);
             logo.color = a;
         }

@@ -98,5 +98,7 @@ public class ZoomCam : MonoBehaviour {
 		}
 		
 		camT.position = new Vector3 (ptX, m_High, ptZ);
+		scrollDisX = ptX;
+		scrollDisY = ptZ;
 	}
 }

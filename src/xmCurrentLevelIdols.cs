@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The idol count is hidden in chapter 5. Start shows the crystal count, and the first refresh a
-/// second later replaces it with "stars/max" for the chapter.
+/// The idol count is hidden in chapter 5. Elsewhere it shows "stars/max" for the chapter from
+/// Start on, refreshed every second.
 /// </summary>
 public class xmCurrentLevelIdols : MonoBehaviour {
     public dfLabel idolLabel;
@@ -20,7 +20,7 @@ public class xmCurrentLevelIdols : MonoBehaviour {
         }
         else
         {
-            idolLabel.Text = xmGameData.currentCrystal.ToString();
+            idolLabel.Text = xmGameData.GetStarsByChapter(xmGameData.selectChapterNum)+"/" + xmGameData.allStarsByChapter(xmGameData.selectChapterNum);
         }
         time = Time.time;
 	}

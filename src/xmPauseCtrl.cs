@@ -80,7 +80,7 @@ public class xmPauseCtrl : MonoBehaviour {
 	}
 	public void ClickPathFinding(){
 		// hasClick_Drawing stops a second LineDrawer from being added until the joystick is chosen
-		// again, which resets the flag.
+		// again, here or on the start page, which resets the flag.
 		if(PlayerPrefs.GetInt("hasClick_Drawing") ==1){
 			return ;
 		}
@@ -107,6 +107,7 @@ public class xmPauseCtrl : MonoBehaviour {
 		PlayerPrefs.SetInt("GameCtrl",2);
 		Destroy(GameObject.Find("Main").GetComponent<LineDrawer>());
 		CritterEscape.ActiveLineDrawer = null;
+		PlayerPrefs.SetInt("hasClick_Drawing",0);
 		Destroy(GameObject.Find("TargetPrefab(Clone)"));
 		CritterEscape.CameraController.SetTarget(CritterEscape.Player.transform);
 		Time.timeScale =  1;

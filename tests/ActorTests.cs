@@ -78,6 +78,10 @@ public class ActorTests
         Play.Run(3f);
         Assert.Equal("Level121", Application.loadedLevelName);
         Assert.Equal("新手训练-1", Play.Text("Lab_StartTitle"));
+        // A guard crossing the marker first does not use it up.
+        NPC_WelkGuard guard = Play.Get<NPC_WelkGuard>("WELKGUARD");
+        MoveTo(guard, 20, 0);
+        MoveTo(guard, -45, 45);
         Play.Click("Btn_Start");
         Play.Hold(KeyCode.D, 1.1f);
         Assert.True(CritterEscape.GameplayEnded);
@@ -235,6 +239,37 @@ public class ActorTests
         Assert.True(p.animation.enabled);
         Assert.True(p.CC.enabled);
         Assert.True(critter.enabled);
+        // The guard's helper removes its NPC, adds it back, and removes the new one again.
+        CtrlNPC_WelkGuard helper = CtrlNPC_WelkGuard.Instance;
+        helper.Destroy_NPCWelkScientist();
+        Host.Step();
+        helper.Add_NPCWelkScientist();
+        Host.Step();
+        helper.Destroy_NPCWelkScientist();
+        Host.Step();
+        Assert.True(helper.GetComponent<NPC_WelkGuard>() == null);
+    }
+
+    [Fact] // Rule (17): in super mode a held crystal lights the visible skin; the temporary hold lets go after 3 s
+    public void CrystalHold_InSuperMode_UsesVisibleSkin_AndTemporaryHoldEnds()
+    {
+        Play.Fresh();
+        xmGameData.rolesPlayerHave[1] = 5;
+        xmGameData.rolesPlayerHave[3] = 7;
+        CEPlayer p = Play.Level(1, 9);
+        Play.Click("Btn_Item3");
+        Assert.True(p.players[1].activeSelf && !p.players[3].activeSelf);
+        float speed = p.Speed;
+        GameObject held = new GameObject("Held");
+        p.DoTriforceAnimTemp(held.transform);
+        Host.Step();
+        Assert.Equal(0f, p.Speed);
+        Play.Run(3.2f);
+        Assert.True(held == null);
+        Assert.Equal(speed, p.Speed);
+        p.DoTriforceAnim(new GameObject("Crystal").transform);
+        Assert.True(p.crystalMats[1].enabled && !p.crystalMats[3].enabled);
+        Assert.Empty(Host.Errors);
     }
 
     [Fact] // Job 20: captures count failures; the first two restart the level, the third offers a revive

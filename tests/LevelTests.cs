@@ -111,6 +111,13 @@ public class LevelTests
         Assert.NotNull(GameObject.Find("Main").GetComponent<LineDrawer>());
         Assert.Same(GameObject.Find("Main").GetComponent<LineDrawer>(), CritterEscape.ActiveLineDrawer);
         Assert.Equal("1.2Start Page_Set up1", Play.Get<dfSprite>("PathLook").SpriteName);
+        // The start page's joystick, then the pause page's drawn path again.
+        xmGameUI.instance.ToPage(xmGameUI.GameUIType.StartSelectCtrl);
+        Play.Click("Btn_JoystickStart");
+        Assert.Equal(CritterEscape.ControlSchemes.JoystickFixed, CritterEscape.ControlScheme);
+        Press(KeyCode.Escape);
+        Play.Click("Btn_PathFinding");
+        Assert.Equal(CritterEscape.ControlSchemes.PathDrawing, CritterEscape.ControlScheme);
         Assert.Empty(Host.Errors);
     }
 

@@ -67,7 +67,10 @@ public class StartupTests
             }
             typeof(T).GetField("texs").SetValue(s, texs);
         });
-        Play.Run(seconds - 0.5f);
+        // At 60 frames a second the first fade-out ends before the next logo; the fade-in must not bring it back.
+        Host.Run(4.9f, 1f / 60f);
+        Assert.True(logo.color.a < 0.05f, "first logo back to alpha " + logo.color.a);
+        Play.Run(seconds - 0.5f - 4.9f);
         Assert.Equal("logo" + (logos - 1), logo.texture.name);
         Assert.Equal(1280 * 0.45f, logo.pixelInset.width, 2);
         Assert.Equal(1280 * 0.45f / 2, logo.pixelInset.height, 2);

@@ -22,7 +22,7 @@ public class ActorTests
         return CritterEscape.Player;
     }
 
-    [Fact] // Job 17: saved crystal, bonus crystal and the disguise (guards ignore it for 7.5 s), collected on contact
+    [Fact] // Saved crystal, bonus crystal and the disguise (guards ignore it for 7.5 s), collected on contact
     public void Pickups_AreCollectedByWalkingIntoThem()
     {
         Play.Fresh();
@@ -48,7 +48,7 @@ public class ActorTests
         Assert.True(p.HasDied);
     }
 
-    [Fact] // Job 17: the goggles crystal is hidden and untouchable until the goggles go on, then saved
+    [Fact] // The goggles crystal is hidden and untouchable until the goggles go on, then saved
     public void GogglesCrystal_OnlyWithGoggles()
     {
         Play.Fresh();
@@ -68,7 +68,7 @@ public class ActorTests
         Assert.Equal(1, PlayerPrefs.GetInt("PL" + CritterEscape.CurrentLevel + "C1"));
     }
 
-    [Fact] // Job 17: the training completion marker saves its crystal and opens the next training level
+    [Fact] // The training completion marker saves its crystal and opens the next training level
     public void TrainingMarker_LoadsNextTrainingLevel()
     {
         Play.Fresh();
@@ -93,7 +93,7 @@ public class ActorTests
         Assert.Equal("2", xmGameData.currentCrystal);
     }
 
-    [Fact] // Jobs 18 and 20: fire pit burns, the laser chain slices, the ooze pit melts; each death restarts the level
+    [Fact] // Fire pit burns, the laser chain slices, the ooze pit melts; each death restarts the level
     public void Traps_KillThePlayer_AndTheLevelRestarts()
     {
         Play.Fresh();
@@ -127,7 +127,7 @@ public class ActorTests
         Assert.True(p.HasDied);
     }
 
-    [Fact] // Job 18: traps kill enemies and rescued caged critters (counted as lost)
+    [Fact] // Traps kill enemies and rescued caged critters (counted as lost)
     public void Traps_KillEnemiesAndCagedCritters()
     {
         Play.Fresh();
@@ -150,7 +150,7 @@ public class ActorTests
         Assert.False(p.HasDied);
     }
 
-    [Fact] // Job 18: a floor switch flips its planes on every step onto it, counted once as a switch hit
+    [Fact] // A floor switch flips its planes on every step onto it, counted once as a switch hit
     public void FloorSwitch_TogglesOnEachStep()
     {
         Play.Fresh();
@@ -168,7 +168,7 @@ public class ActorTests
         Assert.Equal(hits + 1, CritterEscape.SwitchesHit);
     }
 
-    [Fact] // Job 18: the spawner sends guards only while the player is near, two at most
+    [Fact] // The spawner sends guards only while the player is near, two at most
     public void Spawner_SpawnsTwoGuardsNearThePlayer()
     {
         Play.Fresh();
@@ -183,7 +183,7 @@ public class ActorTests
         Assert.False(p.HasDied);
     }
 
-    [Fact] // Job 19: the scientist raises the alarm, which sends the guard after the player from afar; it catches
+    [Fact] // The scientist raises the alarm, which sends the guard after the player from afar; it catches
     public void Scientist_RaisesAlarm_GuardChasesAndCatches()
     {
         Play.Fresh();
@@ -204,7 +204,7 @@ public class ActorTests
         Assert.Equal(1, CritterEscape.LevelFailCount);
     }
 
-    [Fact] // Job 19: the time freeze item stops the guards (CtrlNPC) and the traps until it runs out
+    [Fact] // The time freeze item stops the guards (CtrlNPC) and the traps until it runs out
     public void TimeFreeze_StopsGuardsUntilItEnds()
     {
         Play.Fresh();
@@ -222,7 +222,7 @@ public class ActorTests
         Assert.True(p.HasDied);
     }
 
-    [Fact] // Job 19: under the free map camera the player and the critters stand still (P_Ctrl, NewCtrlPlayer, CtrlPlyer)
+    [Fact] // Under the free map camera the player and the critters stand still (P_Ctrl, NewCtrlPlayer, CtrlPlyer)
     public void FreeCamera_StillsPlayerAndCritters()
     {
         Play.Fresh();
@@ -272,7 +272,7 @@ public class ActorTests
         Assert.Empty(Host.Errors);
     }
 
-    [Fact] // Job 20: captures count failures; the first two restart the level, the third offers a revive
+    [Fact] // Captures count failures; the first two restart the level, the third offers a revive
     public void ThirdFailure_OffersRevive()
     {
         Play.Fresh();

@@ -54,7 +54,7 @@ public class EndTests
             + xmGameData.gameItem2Num + xmGameData.gameItem3Num + xmGameData.gameItem4Num + xmGameData.gameItem5Num;
     }
 
-    // Job 21: the challenge label and pause texts; the time challenge counts down once the player moves.
+    // The challenge label and pause texts; the time challenge counts down once the player moves.
     [Fact]
     public void TimeChallengeCountsDownOnceThePlayerMoves()
     {
@@ -76,7 +76,7 @@ public class EndTests
         Assert.Empty(Host.Errors);
     }
 
-    // Job 21: crystal mode (chapter 5): the fifth crystal ends the side level once, with its 25-crystal reward.
+    // Crystal mode (chapter 5): the fifth crystal ends the side level once, with its 25-crystal reward.
     [Fact]
     public void CrystalModeEndsTheSideLevelOnce()
     {
@@ -99,7 +99,7 @@ public class EndTests
         Assert.Empty(Host.Errors);
     }
 
-    // Job 22: the HUD counters follow coins, crystals and the chapter's idols.
+    // The HUD counters follow coins, crystals and the chapter's idols.
     [Fact]
     public void HudCountersFollowCoinsCrystalsAndIdols()
     {
@@ -116,7 +116,7 @@ public class EndTests
         Assert.Equal("3/108", Play.Text("Lab_Idols"));
     }
 
-    // Job 23: the exit pad ends the level: rank, goals, idols, next level opened, treasure box, save.
+    // The exit pad ends the level: rank, goals, idols, next level opened, treasure box, save.
     [Fact]
     public void FinishPadEndsTheLevelWithGoalsStarsAndSave()
     {
@@ -135,7 +135,7 @@ public class EndTests
         Assert.Empty(Host.Errors);
     }
 
-    // Job 23: a post-level critter scene puts on the worn hat and plays its score, idle and spin clips.
+    // A post-level critter scene puts on the worn hat and plays its score, idle and spin clips.
     [Fact]
     public void PostLevelSceneWearsTheHatAndPlaysItsClips()
     {
@@ -160,7 +160,7 @@ public class EndTests
         Assert.Equal("annoyed", critter.animation.playing);
     }
 
-    // Job 24: the treasure box of a full clear gives a gift once; its items are added and saved.
+    // The treasure box of a full clear gives a gift once; its items are added and saved.
     [Fact]
     public void GiftBoxGivesItsGiftOnce()
     {
@@ -178,7 +178,7 @@ public class EndTests
         Assert.DoesNotContain("1 9;", xmGameData.treasureCanGotLevel);
     }
 
-    // Job 24: the out-of-stock prompt (xmMessageItemClick) and a lucky-box button (xmMessageBoxClick).
+    // The out-of-stock prompt (xmMessageItemClick) and a lucky-box button (xmMessageBoxClick).
     [Fact]
     public void MessageDialogsRunTheirButtonsHandlers()
     {
@@ -201,7 +201,7 @@ public class EndTests
         Assert.Equal(1, calls);
     }
 
-    // Job 25: a training scene's tips freeze time until their OK; no item is usable there.
+    // A training scene's tips freeze time until their OK; no item is usable there.
     [Fact]
     public void TutorialTipsFreezeTimeUntilTheirOk()
     {
@@ -219,7 +219,7 @@ public class EndTests
         Assert.True(Play.Visible("CrystalTip") && Time.timeScale == 0f);
     }
 
-    // Job 25: tutorial scene 5 opens items 1-2 only and shows its two-page tip about the new item.
+    // Tutorial scene 5 opens items 1-2 only and shows its two-page tip about the new item.
     [Fact]
     public void TutorialSceneOpensItsItemsAndExplainsTheNewOne()
     {
@@ -237,7 +237,7 @@ public class EndTests
         Assert.True(!Play.Visible("ItemTip2") && !Play.Visible("TT_TipPauseBG") && Time.timeScale == 1f);
     }
 
-    // Job 25: in-level tips raised where the player stands (level 23 page, level 10 rocket tip).
+    // In-level tips raised where the player stands (level 23 page, level 10 rocket tip).
     [Fact]
     public void InLevelTipsShowWhereThePlayerStands()
     {
@@ -259,7 +259,7 @@ public class EndTests
         Assert.True(Play.Visible("HUD") && Time.timeScale == 1f);
     }
 
-    // Job 25: power-up icons take the free slots left to right; the download prompt's two texts.
+    // Power-up icons take the free slots left to right; the download prompt's two texts.
     [Fact]
     public void PowerUpIconsTakeFreeSlotsAndDownloadPromptShowsItsTexts()
     {
@@ -282,7 +282,7 @@ public class EndTests
         Assert.Equal("确定", tip.Btn_Nowload_Btn.Text);
     }
 
-    // Job 26: the main camera follows the player; the free map camera pans within the map's limits.
+    // The main camera follows the player; the free map camera pans within the map's limits.
     [Fact]
     public void CameraFollowsAndFreeMapCameraStaysInsideTheMap()
     {
@@ -302,7 +302,7 @@ public class EndTests
         Assert.True(cam.GetComponent<CameraController>().enabled && !free.enabled && CritterEscape.Player.enabled);
     }
 
-    // Job 26: the overlook camera moves the main camera with a one-finger drag.
+    // The overlook camera moves the main camera with a one-finger drag.
     [Fact]
     public void OverlookCameraFollowsTheDrag()
     {
@@ -315,7 +315,7 @@ public class EndTests
         Assert.Equal(16f, p.y, 0);
     }
 
-    // Job 27: space toggles each image effect's replacement shader on its camera.
+    // Space toggles each image effect's replacement shader on its camera.
     [Fact]
     public void SpaceTogglesEveryImageEffect()
     {
@@ -333,7 +333,7 @@ public class EndTests
         Assert.All(cams, c => Assert.Null(c.replacementShader));
     }
 
-    // Job 28: winged-hat particles, scale pulse, shader scroller and animator move.
+    // Winged-hat particles, scale pulse, shader scroller and animator move.
     [Fact]
     public void SmallMotionScriptsMoveTheirObjects()
     {
@@ -367,7 +367,7 @@ public class EndTests
         Assert.Equal("run", walker.state);
     }
 
-    // Job 28: the store's character scroller, the title loop and text facing the camera.
+    // The store's character scroller, the title loop and text facing the camera.
     [Fact]
     public void ScrollerTitleLoopAndFacingText()
     {
@@ -399,7 +399,7 @@ public class EndTests
         Assert.True(text.transform.forward == -gameCam.transform.forward);
     }
 
-    // Job 29: RETargetingUtility finds objects and units by name, type, faction, nearness and at random.
+    // RETargetingUtility finds objects and units by name, type, faction, nearness and at random.
     [Fact]
     public void TargetingFindsByNameTypeFactionNearestAndRandom()
     {

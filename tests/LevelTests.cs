@@ -19,7 +19,7 @@ public class LevelTests
         return "" + xmGameData.gameItem1Num + xmGameData.gameItem2Num + xmGameData.gameItem3Num + xmGameData.gameItem4Num + xmGameData.gameItem5Num;
     }
 
-    // Job 13: title page, HUD, Escape pauses and saves, help, resume, store and back, menu.
+    // Title page, HUD, Escape pauses and saves, help, resume, store and back, menu.
     [Fact]
     public void LevelUiTitleHudPauseStoreAndMenu()
     {
@@ -71,7 +71,7 @@ public class LevelTests
         Assert.Empty(Host.Errors);
     }
 
-    // Job 14: first play defaults to the joystick; the pause page switches to drawn paths and back.
+    // First play defaults to the joystick; the pause page switches to drawn paths and back.
     [Fact]
     public void ControlSchemeSwitchesBetweenJoystickAndDrawnPath()
     {
@@ -121,7 +121,7 @@ public class LevelTests
         Assert.Empty(Host.Errors);
     }
 
-    // Job 15: keys move the critter with the run clip and footsteps; letting go stops it on the idle clip.
+    // Keys move the critter with the run clip and footsteps; letting go stops it on the idle clip.
     [Fact]
     public void KeysMoveThePlayerWithRunClipAndFootsteps()
     {
@@ -198,7 +198,7 @@ public class LevelTests
         Assert.Empty(Host.Errors);
     }
 
-    // Job 16: items 1-5 spend their stock, count their use and show their bars.
+    // Items 1-5 spend their stock, count their use and show their bars.
     [Fact]
     public void ItemButtonsSpendStockCountUseAndShowBars()
     {

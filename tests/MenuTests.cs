@@ -40,7 +40,7 @@ public class MenuTests
         for (int i = 0; i < 108; i++) chapters[i / 36][i % 36 + 1] = Math.Min(3, Math.Max(0, count - i * 3));
     }
 
-    // Job 6: chapter cards show locks and stars, open a chapter or training, and a locked card starts an unpaid purchase.
+    // Chapter cards show locks and stars, open a chapter or training, and a locked card starts an unpaid purchase.
     [Fact]
     public void ChapterCardsOpenChaptersTrainingAndUnpaidPurchase()
     {
@@ -65,7 +65,7 @@ public class MenuTests
         Assert.Empty(Host.Errors);
     }
 
-    // Job 7: level buttons show number, lock and stars; arrows follow the page; help shows its page; a click loads the level.
+    // Level buttons show number, lock and stars; arrows follow the page; help shows its page; a click loads the level.
     [Fact]
     public void LevelSelectShowsLocksStarsArrowsAndLoadsLevel()
     {
@@ -96,7 +96,7 @@ public class MenuTests
         Assert.Empty(Host.Errors);
     }
 
-    // Job 8: store labels and tabs; a character bought through the store's success path is paid in coins, owned and chosen; its card follows.
+    // Store labels and tabs; a character bought through the store's success path is paid in coins, owned and chosen; its card follows.
     [Fact]
     public void StoreShowsPricesAndSellsCharacterForCoins()
     {
@@ -127,7 +127,7 @@ public class MenuTests
         Assert.Equal("0,5,7", PlayerPrefs.GetString("Roles").Substring(0, 5));
     }
 
-    // Job 9: control-mode look, music button look and the quit dialog.
+    // Control-mode look, music button look and the quit dialog.
     [Fact]
     public void OptionsShowControlModeMusicAndQuitDialog()
     {
@@ -157,7 +157,7 @@ public class MenuTests
         Assert.True(Host.QuitRequested);
     }
 
-    // Job 10: an activation code and a sign-up go to the payment stand-in, are refused, and the message page says so.
+    // An activation code and a sign-up go to the payment stand-in, are refused, and the message page says so.
     [Fact]
     public void ActivationCodeAndSignUpAreRefused()
     {
@@ -177,7 +177,7 @@ public class MenuTests
         Assert.DoesNotContain(AndroidJavaObject.CallLog, c => c.StartsWith("CompleteGame"));
     }
 
-    // Job 11: the internet check at menu start reaches the payment stand-in; an unreachable server reads as offline.
+    // The internet check at menu start reaches the payment stand-in; an unreachable server reads as offline.
     [Fact]
     public void InternetCheckReachesServer()
     {
@@ -195,7 +195,7 @@ public class MenuTests
             Assert.Contains(PaymentServer.Received, m => m.Contains("LotteryActivity") && m.Contains("\"phone\":\"10000000000\""));
     }
 
-    // Job 12: ad and analytics calls reach the Android activity stand-in.
+    // Ad and analytics calls reach the Android activity stand-in.
     [Fact]
     public void AdsAndAnalyticsReachAndroidActivity()
     {

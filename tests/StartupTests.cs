@@ -1,4 +1,4 @@
-// Start-up jobs: splash screens, the start-up controller, save and load, localized labels, loading and transitions.
+// Start-up: splash screens, the start-up controller, save and load, localized labels, loading and transitions.
 using System;
 using System.IO;
 using UnityEngine;
@@ -27,7 +27,7 @@ public class StartupTests
         return c;
     }
 
-    // Job 1: the Logo scene fades its two logos, plays the intro movie on the first run only, then opens Menu.
+    // The Logo scene fades its two logos, plays the intro movie on the first run only, then opens Menu.
     [Fact]
     public void LogoSplashFadesLogosThenOpensMenu()
     {
@@ -80,7 +80,7 @@ public class StartupTests
         Assert.True(PlayerPrefs.HasKey("isStartPlay"));
     }
 
-    // Job 1: the other splash scripts show each of their logos in turn, then open Menu.
+    // The other splash scripts show each of their logos in turn, then open Menu.
     [Fact]
     public void OtherSplashesShowEveryLogoThenOpenMenu()
     {
@@ -89,7 +89,7 @@ public class StartupTests
         Splash<LogoMM_NewSplash>(4, 14.2f);
     }
 
-    // Job 2: xmCECtrl builds one kept CritterEscape, loads the save into it, and later scenes reuse it.
+    // XmCECtrl builds one kept CritterEscape, loads the save into it, and later scenes reuse it.
     [Fact]
     public void StartupBuildsKeptGameOnceAndLoadsSave()
     {
@@ -113,7 +113,7 @@ public class StartupTests
         Play.Run(0.1f);
     }
 
-    // Job 2: the unlock-all option opens and saves every level of chapters 1-4; the reset option wins over it.
+    // The unlock-all option opens and saves every level of chapters 1-4; the reset option wins over it.
     [Fact]
     public void UnlockAllOptionSavesOpenLevelsAndResetWins()
     {
@@ -137,7 +137,7 @@ public class StartupTests
         Assert.Equal("0,5,0,0,0,0", PlayerPrefs.GetString("ChapterLocks"));
     }
 
-    // Job 3: progress, crystals, coins, items, characters and stars are read back from the save file after a restart.
+    // Progress, crystals, coins, items, characters and stars are read back from the save file after a restart.
     [Fact]
     public void ProgressSurvivesRestart()
     {
@@ -165,7 +165,7 @@ public class StartupTests
         Assert.Equal(1f, Play.Get<dfSprite>("Star1_3").Opacity);
     }
 
-    // Job 4: labels take their text from the sheet of the scene's language.
+    // Labels take their text from the sheet of the scene's language.
     [Fact]
     public void LabelsComeFromTheLanguageSheet()
     {
@@ -181,7 +181,7 @@ public class StartupTests
         Assert.Equal("Music", xmLocalizationManager.instance.GetText("pause_music"));
     }
 
-    // Job 5: the first level's button shows the three story frames, then loads that level.
+    // The first level's button shows the three story frames, then loads that level.
     [Fact]
     public void StoryFramesThenTheLevel()
     {
@@ -202,7 +202,7 @@ public class StartupTests
         Assert.Equal("Level1", Application.loadedLevelName);
     }
 
-    // Job 5: the movie scene plays the intro once, and moves on to Menu either way.
+    // The movie scene plays the intro once, and moves on to Menu either way.
     [Fact]
     public void MovieSceneMovesOnToMenu()
     {
@@ -219,7 +219,7 @@ public class StartupTests
         Assert.DoesNotContain("PlayFullScreenMovie", log);
     }
 
-    // Job 5: kept objects (DontDestory, TestLevelName, LoadUIRoot) survive loads; Delete_GameInstance removes itself.
+    // Kept objects (DontDestory, TestLevelName, LoadUIRoot) survive loads; Delete_GameInstance removes itself.
     [Fact]
     public void KeptObjectsSurviveLoadsAndGameInstanceDeletesItself()
     {
@@ -240,7 +240,7 @@ public class StartupTests
         Assert.Null(GameObject.Find("Lab_Start"));
     }
 
-    // Job 5: the menu's version label gets the version once after 2 s; FadeAction hides its object on the JiDi build only.
+    // The menu's version label gets the version once after 2 s; FadeAction hides its object on the JiDi build only.
     [Fact]
     public void VersionLabelAndFadeActionFollowTheBuild()
     {

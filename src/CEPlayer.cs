@@ -629,7 +629,7 @@ public class CEPlayer : CECharacter
 				if (CritterEscape.LevelFailCount >= 3)
 				{
 					CritterEscape.isDisplaySuperMsg = true;
-					xmGameUI.instance.gameUIPanel[2].IsVisible = true;
+					xmGameUI.instance.gameUIPanel[(int)xmGameUI.GameUIType.HUD].IsVisible = true;
 					yield return new WaitForSeconds(2f);
 					Tutorial11SceneCtrl.instance.StartCoroutine("RevivePlay");
 				}
@@ -655,7 +655,7 @@ public class CEPlayer : CECharacter
 			if (CritterEscape.LevelFailCount >= 3)
 			{
 				CritterEscape.isDisplaySuperMsg = true;
-				xmGameUI.instance.gameUIPanel[2].IsVisible = true;
+				xmGameUI.instance.gameUIPanel[(int)xmGameUI.GameUIType.HUD].IsVisible = true;
 				yield return new WaitForSeconds(2f);
 				Tutorial11SceneCtrl.instance.StartCoroutine("RevivePlay");
 			}
@@ -990,7 +990,7 @@ public class CEPlayer : CECharacter
 				if (CritterEscape.LevelFailCount >= 3)
 				{
 					CritterEscape.isDisplaySuperMsg = true;
-					xmGameUI.instance.gameUIPanel[2].IsVisible = true;
+					xmGameUI.instance.gameUIPanel[(int)xmGameUI.GameUIType.HUD].IsVisible = true;
 					yield return new WaitForSeconds(2f);
 					Tutorial11SceneCtrl.instance.StartCoroutine("RevivePlay");
 				}
@@ -1018,7 +1018,7 @@ public class CEPlayer : CECharacter
 			if (CritterEscape.LevelFailCount >= 3)
 			{
 				CritterEscape.isDisplaySuperMsg = true;
-				xmGameUI.instance.gameUIPanel[2].IsVisible = true;
+				xmGameUI.instance.gameUIPanel[(int)xmGameUI.GameUIType.HUD].IsVisible = true;
 				yield return new WaitForSeconds(2f);
 				Tutorial11SceneCtrl.instance.StartCoroutine("RevivePlay");
 
@@ -1063,7 +1063,7 @@ public class CEPlayer : CECharacter
 				if (CritterEscape.LevelFailCount >= 3)
 				{
 					CritterEscape.isDisplaySuperMsg = true;
-					xmGameUI.instance.gameUIPanel[2].IsVisible = true;
+					xmGameUI.instance.gameUIPanel[(int)xmGameUI.GameUIType.HUD].IsVisible = true;
 					yield return new WaitForSeconds(2f);
 					Tutorial11SceneCtrl.instance.StartCoroutine("RevivePlay");
 				}
@@ -1089,7 +1089,7 @@ public class CEPlayer : CECharacter
 			if (CritterEscape.LevelFailCount >= 3)
 			{
 				CritterEscape.isDisplaySuperMsg = true;
-				xmGameUI.instance.gameUIPanel[2].IsVisible = true;
+				xmGameUI.instance.gameUIPanel[(int)xmGameUI.GameUIType.HUD].IsVisible = true;
 				yield return new WaitForSeconds(2f);
 				Tutorial11SceneCtrl.instance.StartCoroutine("RevivePlay");
 			}
@@ -1134,7 +1134,7 @@ public class CEPlayer : CECharacter
 				if (CritterEscape.LevelFailCount >= 3)
 				{
 					CritterEscape.isDisplaySuperMsg = true;
-					xmGameUI.instance.gameUIPanel[2].IsVisible = true;
+					xmGameUI.instance.gameUIPanel[(int)xmGameUI.GameUIType.HUD].IsVisible = true;
 					yield return new WaitForSeconds(2f);
 					Tutorial11SceneCtrl.instance.StartCoroutine("RevivePlay");
 				}
@@ -1161,7 +1161,7 @@ public class CEPlayer : CECharacter
 			if (CritterEscape.LevelFailCount >= 3)
 			{
 				CritterEscape.isDisplaySuperMsg = true;
-				xmGameUI.instance.gameUIPanel[2].IsVisible = true;
+				xmGameUI.instance.gameUIPanel[(int)xmGameUI.GameUIType.HUD].IsVisible = true;
 				yield return new WaitForSeconds(2f);
 				Tutorial11SceneCtrl.instance.StartCoroutine("RevivePlay");
 			}
@@ -1218,7 +1218,7 @@ public class CEPlayer : CECharacter
 				if (CritterEscape.LevelFailCount >= 3)
 				{
 					CritterEscape.isDisplaySuperMsg = true;
-					xmGameUI.instance.gameUIPanel[2].IsVisible = true;
+					xmGameUI.instance.gameUIPanel[(int)xmGameUI.GameUIType.HUD].IsVisible = true;
 					yield return new WaitForSeconds(2f);
 					Tutorial11SceneCtrl.instance.StartCoroutine("RevivePlay");
 				}
@@ -1248,7 +1248,7 @@ public class CEPlayer : CECharacter
 			if (CritterEscape.LevelFailCount >= 3)
 			{
 				CritterEscape.isDisplaySuperMsg = true;
-				xmGameUI.instance.gameUIPanel[2].IsVisible = true;
+				xmGameUI.instance.gameUIPanel[(int)xmGameUI.GameUIType.HUD].IsVisible = true;
 				yield return new WaitForSeconds(2f);
 				Tutorial11SceneCtrl.instance.StartCoroutine("RevivePlay");
 			}
@@ -2296,7 +2296,7 @@ public class CEPlayer : CECharacter
 				{
 					case AnimationStates.DEATH:
 						xmGameUI.instance.StartCoroutine("ToLoading");
-						xmGameUI.instance.gameUIPanel[2].IsVisible = false;
+						xmGameUI.instance.gameUIPanel[(int)xmGameUI.GameUIType.HUD].IsVisible = false;
 
 						// Melt takes priority over burn, and burn over slice. Splatter sets none
 						// of these flags and gets the plain death clip.

@@ -124,7 +124,7 @@ public class TipText_DRAMERIO : MonoBehaviour {
         {
             NoNextTip.Text = "您还差"+needStarNum +"个神像解锁下一章节";
             NoEnterNextChapter.IsVisible = true;
-            xmGameUI.instance.gameUIPanel[2].IsVisible = false;
+            xmGameUI.instance.gameUIPanel[(int)xmGameUI.GameUIType.HUD].IsVisible = false;
         }
         // Recomputed only every 300 frames while chapter 5 is selected, so the display can lag
         // behind a new star count.

@@ -194,7 +194,7 @@ public class xmChapterItem : MonoBehaviour {
             }
             else
             {
-                Menu.instance.OpenPage(9);
+                Menu.instance.OpenPage((int)Menu.MenuPageType.Loading);
                 CritterEscape.CurrentPrologueLevel = 1;
                 xmStartTabPanel.trainingNum = 1;
                 xmGameData.selectChapterNum = 0;

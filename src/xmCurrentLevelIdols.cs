@@ -31,7 +31,7 @@ public class xmCurrentLevelIdols : MonoBehaviour {
         {
             return;
         }
-        if (Time.time > time + 1f)
+        if (Time.time > time + gapTime)
         {
             idolLabel.Text = xmGameData.GetStarsByChapter(xmGameData.selectChapterNum)+"/" + xmGameData.allStarsByChapter(xmGameData.selectChapterNum);
             time = Time.time;

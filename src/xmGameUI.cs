@@ -272,8 +272,7 @@ public class xmGameUI : MonoBehaviour
     public void CtrTime()
     {
         Time.timeScale = 1;
-        // Index 2 is the Pause slot in GameUIType.
-        instance.gameUIPanel[2].IsVisible = true;
+        instance.gameUIPanel[(int)GameUIType.HUD].IsVisible = true;
     }
 
     void HideMJ_Tip()

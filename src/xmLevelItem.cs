@@ -27,13 +27,13 @@ public class xmLevelItem : MonoBehaviour
             //1-1 level
             if (xmGameData.selectChapterNum == 1 && xmGameData.selectLevelNum == 1)
             {
-                Menu.instance.OpenPage(9);
+                Menu.instance.OpenPage((int)Menu.MenuPageType.Loading);
                 xmtransLoading.loadTo = "Level" + levelId.ToString();
                 StartCoroutine(Menu.instance.LoadLevel_Loading());
             }
             else
             {
-                Menu.instance.OpenPage(9);
+                Menu.instance.OpenPage((int)Menu.MenuPageType.Loading);
                 StartCoroutine(Menu.instance.LoadToLevel_("Level" + levelId.ToString()));
             }
         }

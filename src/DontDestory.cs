@@ -4,7 +4,7 @@ public class DontDestory : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-        DontDestroyOnLoad (this.gameObject);
+        DontDestroyOnLoad (gameObject);
 	}
 	
 	// Update is called once per frame

@@ -144,10 +144,8 @@ public class TipText_DRAMERIO : MonoBehaviour {
         DRAMERIO_label11.IsVisible = true;
         if (xmGameData.selectChapterNum == 5)
         {
-            int unlockNumNowLevel = 0;
-            unlockNumNowLevel = xmGameData.GetChapterLevelNum();
-            int numNowLevel = 0;
-            numNowLevel = xmGameData.selectChapter5LevelNum;
+            int unlockNumNowLevel = xmGameData.GetChapterLevelNum();
+            int numNowLevel = xmGameData.selectChapter5LevelNum;
             Debug.LogError("LevelNum: " + xmGameData.selectLevelNum);
             DRAMERIO_label11.Text = "开启下一关需要：" + ((numNowLevel + 1) * 25 - xmGameData.GetAllLevelStars());
             
@@ -230,7 +228,6 @@ public class TipText_DRAMERIO : MonoBehaviour {
     {
         NoEnterNextChapter.IsVisible = true;
         NoNextTip.Text = "您还差" + needStarNum + "个神像解锁下一章节";
-        NoEnterNextChapter.IsVisible = true;
     }
 
 

@@ -6,20 +6,20 @@ using UnityEngine;
  /// </summary>
  public  class WanDouJiaAdUnionIns
 {
-   private AndroidJavaObject mWdjUnionCls = null;
-   AndroidJavaClass mWdjJavaObject;
+   private AndroidJavaObject mWdjActivity = null;
+   AndroidJavaClass mUnityPlayerClass;
 
-   static WanDouJiaAdUnionIns mWdjInstrance = null;
+   static WanDouJiaAdUnionIns mWdjInstance = null;
    public static WanDouJiaAdUnionIns Instance
    {
         get 
         { 
-            if(mWdjInstrance == null)
+            if(mWdjInstance == null)
             {
-                mWdjInstrance = new WanDouJiaAdUnionIns();
+                mWdjInstance = new WanDouJiaAdUnionIns();
             }     
 
-            return mWdjInstrance; 
+            return mWdjInstance; 
         }
    }
 
@@ -30,18 +30,16 @@ using UnityEngine;
     {
         // The ad calls go to the current Unity activity itself, so that activity must define
         // ShowAppWallAds and ShowFullScreenAds.
-        mWdjJavaObject = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-        AndroidJavaObject jo = mWdjJavaObject.GetStatic<AndroidJavaObject>("currentActivity");
-
-        mWdjUnionCls = jo;
+        mUnityPlayerClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+        mWdjActivity = mUnityPlayerClass.GetStatic<AndroidJavaObject>("currentActivity");
     }
     /// <summary>
     /// Shows the wall ads. 显示墙广告
     /// </summary>
     public void ShowAppWallAds()
     {
-        // InitWdjUnionIns must be called first, because until then mWdjUnionCls is null.
-        mWdjUnionCls.Call("ShowAppWallAds");
+        // InitWdjUnionIns must be called first, because until then mWdjActivity is null.
+        mWdjActivity.Call("ShowAppWallAds");
     }
 
     /// <summary>
@@ -49,7 +47,7 @@ using UnityEngine;
     /// </summary>
     public void ShowFullScreenAds()
     {
-        mWdjUnionCls.Call("ShowFullScreenAds");
+        mWdjActivity.Call("ShowFullScreenAds");
     }
     
 

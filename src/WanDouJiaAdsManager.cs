@@ -1,14 +1,14 @@
 using UnityEngine;
 
 public class WanDouJiaAdsManager : MonoBehaviour {
-	AndroidJavaObject mWdjUnionCls;
-	AndroidJavaClass mWdjJavaObject;
+	AndroidJavaObject mWdjActivity;
+	AndroidJavaClass mUnityPlayerClass;
 	GameObject mReceiver;
 
 	// Use this for initialization
 	void Awake () {
-		mWdjJavaObject = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-		mWdjUnionCls = mWdjJavaObject.GetStatic<AndroidJavaObject>("currentActivity");
+		mUnityPlayerClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+		mWdjActivity = mUnityPlayerClass.GetStatic<AndroidJavaObject>("currentActivity");
 	}
 	
 	void Start () {
@@ -19,11 +19,11 @@ public class WanDouJiaAdsManager : MonoBehaviour {
 	{
 		if (GUI.Button(new Rect(Screen.width / 2 - 100, Screen.height / 2 - 80, 200, 70), "ShowAppWall"))
 		{
-			mWdjUnionCls.Call("ShowAppWallAds");
+			mWdjActivity.Call("ShowAppWallAds");
 		}
 		if (GUI.Button(new Rect(Screen.width / 2 - 100, Screen.height / 2 + 80, 200, 70), "ShowAppWidget"))
 		{
-			mWdjUnionCls.Call("ShowFullScreenAds");
+			mWdjActivity.Call("ShowFullScreenAds");
 		}
 	}
 }

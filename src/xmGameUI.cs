@@ -127,8 +127,8 @@ public class xmGameUI : MonoBehaviour
     /// </summary>
     void Awake()
     {
-        if (xmGameUI.instance == null)
-            xmGameUI.instance = this;
+        if (instance == null)
+            instance = this;
         SuperMsgTip.IsVisible = false;
         //价格表初始化
         xmGameData.InitPrice();
@@ -476,38 +476,33 @@ public class xmGameUI : MonoBehaviour
 
         yield return new WaitForSeconds(2f);
 
-        int N = xmGameData.GetAllLevelStars();
-        // Draws a value around N*10000/383 and shows it divided by 100. For N=100: the range is
+        int allStars = xmGameData.GetAllLevelStars();
+        // Draws a value around allStars*10000/383 and shows it divided by 100. For 100 stars: the range is
         // (2604, 2630), giving about 26.04%–26.29%.
-        int Num1 = Random.Range((int)(N * 10000d / 383d - 6.527415143603133), (int)(N * 10000d / 383d + 19.5822454308094));
-        double Num2 = 0;
-        Num2 = Num1 * 0.01;
+        int rankHundredths = Random.Range((int)(allStars * 10000d / 383d - 6.527415143603133), (int)(allStars * 10000d / 383d + 19.5822454308094));
+        double rankPercent = rankHundredths * 0.01;
         //存储排名
 
         if (xmGameData.temp_GetStars < xmGameData.GetAllLevelStars())
         {
-            rankTip.Text = "" + Num2 + "%";
+            rankTip.Text = "" + rankPercent + "%";
         }
         else
         {
-            if (Num2 < xmGameData.temp_Rank_Num)
+            if (rankPercent < xmGameData.temp_Rank_Num)
             {
                 rankTip.Text = "" + xmGameData.temp_Rank_Num + "%";
             }
             else
             {
-                rankTip.Text = "" + Num2 + "%";
+                rankTip.Text = "" + rankPercent + "%";
             }
         }
         xmGameData.temp_GetStars = xmGameData.GetAllLevelStars();
         // Keeps the highest rank seen so far.
-        if (xmGameData.temp_Rank_Num < Num2)
+        if (xmGameData.temp_Rank_Num < rankPercent)
         {
-            xmGameData.temp_Rank_Num = Num2;
-        }
-        else
-        {
-            xmGameData.temp_Rank_Num = xmGameData.temp_Rank_Num;
+            xmGameData.temp_Rank_Num = rankPercent;
         }
         gameUIPanel[(int)GameUIType.End].IsVisible = true;
         // The main camera is switched off while the end screen is shown.
@@ -675,16 +670,16 @@ public class xmGameUI : MonoBehaviour
     }
 
     /// <summary>
-    /// Time-freeze countdown of x_s seconds in 0.1 s steps. It ends when the count runs out or when
+    /// Time-freeze countdown of the given seconds in 0.1 s steps. It ends when the count runs out or when
     /// isStopIEnumerator is set or ishasNewOpen is cleared from outside.
     /// </summary>
-    public IEnumerator Delayed(int x_s) //每调用一次计时器归零
+    public IEnumerator Delayed(int seconds) //每调用一次计时器归零
     {
         bool isStop = false;
         DRAMERIO_PauseTimeCtr.instance.PauseTimeOn_DRAMERIO();
         if (CtrlNPC.Instance != null)
             CtrlNPC.Instance.DisEnableNPCs();
-        float temp = x_s;
+        float remaining = seconds;
         ishasNewOpen = true;
         if (CtrlMultedOpen.Instance != null)
         {
@@ -704,8 +699,8 @@ public class xmGameUI : MonoBehaviour
         {
             yield return new WaitForSeconds(0.1f);
 
-            temp -= 0.1f;
-            if (temp <= 0)
+            remaining -= 0.1f;
+            if (remaining <= 0)
             {
                 isStopIEnumerator = true;
                 isDisplaying = false;
@@ -740,7 +735,6 @@ public class xmGameUI : MonoBehaviour
                     Trap_LaserGrid.Duration = 0.75f;
                 }
             }
-            isStop = false;
         }
     }
 

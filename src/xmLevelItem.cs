@@ -41,8 +41,8 @@ public class xmLevelItem : MonoBehaviour
 
     void Awake()
     {
-        levelLabel = this.GetComponentInChildren<dfLabel>();
-        Btbg = this.GetComponent<dfButton>();
+        levelLabel = GetComponentInChildren<dfLabel>();
+        Btbg = GetComponent<dfButton>();
     }
     public void Init()
     {
@@ -101,7 +101,7 @@ public class xmLevelItem : MonoBehaviour
         if (xmGameData.selectChapterNum == 1)
         {
             // In chapter 1, ids above 31 skip the lock check and the lock visuals.
-            if (xmGameData.selectChapterNum == 1 && levelId > 31)
+            if (levelId > 31)
             {
                 return;
             }

@@ -53,9 +53,9 @@ public class xmLevelSelectPanel : MonoBehaviour {
 	public void SetLevelData(){
 		// Resets the coverflow to its first page each time a chapter is opened.
 		coverFlow.selectedIndex = 0;
-		int num = xmGameData.chapterLevelNums [xmGameData.selectChapterNum];
+		int levelCount = xmGameData.chapterLevelNums [xmGameData.selectChapterNum];
 		mChapterName.Text = xmGameData.chapterNames [xmGameData.selectChapterNum];
-		for (int i = 1; i<=num; i++) {
+		for (int i = 1; i<=levelCount; i++) {
 			// Fallback item used only when the button has no xmLevelItem.
 			xmLevelItem levelItem = new xmLevelItem();
 			if(allLevelButtons[i].gameObject != null&& allLevelButtons[i].GetComponent<xmLevelItem>()!=null){
@@ -77,7 +77,7 @@ public class xmLevelSelectPanel : MonoBehaviour {
 				if(i <= 12){
 					levelItem.levelId = 108 +i;
 				}
-				else if(i > 12){
+				else{
 					levelItem.levelId = 164+i-13;
 				}
 			}
@@ -105,10 +105,8 @@ public class xmLevelSelectPanel : MonoBehaviour {
 					chapter5NextNeed.IsVisible = true;
 				}
 				OK_NextLevel  = false;
-				int unlockNumNowLevel = 0;
-				unlockNumNowLevel = xmGameData.GetChapterLevelNum();
-				int numNowLevel=0;
-				numNowLevel = xmGameData.selectChapter5LevelNum;
+				int unlockNumNowLevel = xmGameData.GetChapterLevelNum();
+				int numNowLevel = xmGameData.selectChapter5LevelNum;
 				Debug.LogError("LevelNum: "+xmGameData.selectLevelNum);
 				Debug.LogError("unlockNumNowLevel"+unlockNumNowLevel);
 				Debug.LogError("fix Award Position!!!");
@@ -136,8 +134,8 @@ public class xmLevelSelectPanel : MonoBehaviour {
 
 		}
 		// Hides the unused slots up to 36 so leftovers from a larger chapter do not show.
-		if (num < 36) {
-			for (int i = num+1; i<=36;i++) {
+		if (levelCount < 36) {
+			for (int i = levelCount+1; i<=36;i++) {
 				xmLevelItem levelItem = allLevelButtons[i].GetComponent<xmLevelItem>();
 				levelItem.Hide ();
 			}
@@ -152,10 +150,8 @@ public class xmLevelSelectPanel : MonoBehaviour {
 	/// </summary>
 	public void SetChapter5LevelData(){
 		if(xmGameData.selectChapterNum == 5){
-			int unlockNumNowLevel = 0;
-			unlockNumNowLevel = xmGameData.GetChapterLevelNum();
-			int numNowLevel=0;
-			numNowLevel = xmGameData.selectChapter5LevelNum;
+			int unlockNumNowLevel = xmGameData.GetChapterLevelNum();
+			int numNowLevel = xmGameData.selectChapter5LevelNum;
 			Debug.LogError("LevelNum: "+xmGameData.selectLevelNum);
 			chapter5NextNeed.Text = "开启下一关需要："+(25*(numNowLevel+1)-xmGameData.GetAllLevelStars());
 			if( (25*(numNowLevel+1) - xmGameData.GetAllLevelStars())> 0){
@@ -190,7 +186,7 @@ public class xmLevelSelectPanel : MonoBehaviour {
 		if(instance == null) {
 			instance = this;
 		}
-		floatTween = this.gameObject.GetComponent<dfTweenFloat>();
+		floatTween = GetComponent<dfTweenFloat>();
 		// When returning straight to level select, the panel starts transparent so the fade tween
 		// can bring it in.
 		if(Menu.currentPage == Menu.MenuPageType.SelectLevel){
@@ -210,8 +206,8 @@ public class xmLevelSelectPanel : MonoBehaviour {
 	public void SetLevelProperties(){
 		// Index 0 is a padding entry so chapter numbers index directly; the button array is sized
 		// to the largest chapter.
-		int[] array = new int[]{0,xmGameData.chapter1LevelNum,xmGameData.chapter2LevelNum,xmGameData.chapter3LevelNum,xmGameData.chapter4LevelNum,xmGameData.chapter5LevelNum};
-		int maxNum = Mathf.Max(array);
+		int[] chapterLevelCounts = new int[]{0,xmGameData.chapter1LevelNum,xmGameData.chapter2LevelNum,xmGameData.chapter3LevelNum,xmGameData.chapter4LevelNum,xmGameData.chapter5LevelNum};
+		int maxNum = Mathf.Max(chapterLevelCounts);
 		allLevelButtons = new dfButton[maxNum+1];
 		for(int i= 1;i<maxNum+1;i++){
 			// Relies on scene objects named Btn_LevelItem1 through Btn_LevelItemN; a missing one
@@ -240,8 +236,8 @@ public class xmLevelSelectPanel : MonoBehaviour {
 	/// stars[0] stays empty.
 	/// </summary>
 	public void CreatStars(){
-		int[] array = new int[]{0,xmGameData.chapter1LevelNum,xmGameData.chapter2LevelNum,xmGameData.chapter3LevelNum,xmGameData.chapter4LevelNum,xmGameData.chapter5LevelNum};
-		int maxNum = Mathf.Max(array);
+		int[] chapterLevelCounts = new int[]{0,xmGameData.chapter1LevelNum,xmGameData.chapter2LevelNum,xmGameData.chapter3LevelNum,xmGameData.chapter4LevelNum,xmGameData.chapter5LevelNum};
+		int maxNum = Mathf.Max(chapterLevelCounts);
 		for(int i = 1;i<maxNum+1;i++){
 			GameObject newStars = Instantiate(starsItem) as GameObject;
 			newStars.transform.parent = allLevelButtons[i].gameObject.transform;
@@ -254,21 +250,21 @@ public class xmLevelSelectPanel : MonoBehaviour {
 	}
 
 	public void killSprite(){
-		dfSprite[] sps = this.GetComponentsInChildren<dfSprite>();
-		foreach(dfSprite q in sps){
+		dfSprite[] sprites = GetComponentsInChildren<dfSprite>();
+		foreach(dfSprite sprite in sprites){
 			// Removes only children named exactly "Sprite".
-			if(q.gameObject.name == "Sprite"){
-				DestroyImmediate(q.gameObject);
+			if(sprite.gameObject.name == "Sprite"){
+				DestroyImmediate(sprite.gameObject);
 			}
 		}
 	}
 	public void KillStars(){
-		dfPanel[] sps = this.GetComponentsInChildren<dfPanel>();
-		foreach(dfPanel q in sps){
+		dfPanel[] panels = GetComponentsInChildren<dfPanel>();
+		foreach(dfPanel panel in panels){
 			// Removes the star panels made by CreatStars, which Unity names with the "(Clone)"
 			// suffix.
-			if(q.gameObject.name == "Stars(Clone)"){
-				DestroyImmediate(q.gameObject);
+			if(panel.gameObject.name == "Stars(Clone)"){
+				DestroyImmediate(panel.gameObject);
 			}
 		}
 	}

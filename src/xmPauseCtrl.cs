@@ -39,7 +39,6 @@ public class xmPauseCtrl : MonoBehaviour {
 			joystickBt.NormalBackgroundColor = new Color32(255,255,255,255);
 			pathfindBt.NormalBackgroundColor = new Color32(255,255,255,0);
 			CritterEscape.ControlScheme = CritterEscape.ControlSchemes.JoystickFixed;
-			CritterEscape.ControlScheme = CritterEscape.ControlSchemes.JoystickFixed;
 		}
 		
 	}

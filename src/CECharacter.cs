@@ -80,10 +80,10 @@ public class CECharacter : REUnit
 		{
 			AdvanceTowardPoint(Destination);
 			IsIdle = (CachedTransform.position - before).sqrMagnitude < 0.000001f;
-			Vector3 left = Destination - CachedTransform.position;
-			left.y = 0;
+			Vector3 remaining = Destination - CachedTransform.position;
+			remaining.y = 0;
 			// Still short of the point and not past it: keep walking.
-			if (left.sqrMagnitude > ArriveDistance * ArriveDistance && left.x * toGo.x + left.z * toGo.z > 0) return;
+			if (remaining.sqrMagnitude > ArriveDistance * ArriveDistance && remaining.x * toGo.x + remaining.z * toGo.z > 0) return;
 		}
 		AtDestination = true;
 		OnWaypointReached();
@@ -98,11 +98,11 @@ public class CECharacter : REUnit
 
 	public override void AdvanceTowardPoint(Vector3 thePosition)
 	{
-		Vector3 theVelo = thePosition - CachedTransform.position;
-		theVelo.y = 0;
-		theVelo.Normalize();
+		Vector3 direction = thePosition - CachedTransform.position;
+		direction.y = 0;
+		direction.Normalize();
 		if (RotatesTowardDestination) TurnTowardPoint(thePosition);
-		Vector3 step = theVelo * (Speed * SpeedMod * Time.deltaTime);
+		Vector3 step = direction * (Speed * SpeedMod * Time.deltaTime);
 		if (CC) { if (CC.enabled) CC.Move(step); }
 		else CachedTransform.position += step;
 	}

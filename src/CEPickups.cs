@@ -253,9 +253,9 @@ public class Pickup_TacoR : CEPickup {
 	public override void OnEnterFrame()
 	{
 		if(!disabled) {
-			float d = (CritterEscape.Player.CachedTransform.position - CachedTransform.position).sqrMagnitude;
-			// d is a squared distance, so 16 means 4 units.
-			if(d < 16) {
+			float sqrDist = (CritterEscape.Player.CachedTransform.position - CachedTransform.position).sqrMagnitude;
+			// A squared distance, so 16 means 4 units.
+			if(sqrDist < 16) {
 				disabled = true;
 				CritterEscape.PlayerCrystalsEarned++;
 				CritterEscape.PlaySound(sActivate, Vector3.zero, 0.5f);

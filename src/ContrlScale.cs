@@ -7,7 +7,7 @@ public class ContrlScale : MonoBehaviour
 {
     private Transform Trans;
     private bool isFangDa;
-    private Vector3 di = new Vector3(1.25f, 1.25f, 1f);
+    private Vector3 targetScale = new Vector3(1.25f, 1.25f, 1f);
 	void Start ()
 	{
 	    Trans = gameObject.transform;
@@ -16,14 +16,14 @@ public class ContrlScale : MonoBehaviour
 	void Update () {
 	    // Slerp eases toward the target and never quite reaches it, so the switch thresholds sit
 	    // just inside the targets (1.24 and 0.96).
-	    Trans.localScale = Vector3.Slerp(Trans.localScale, di, Time.deltaTime*3f);
+	    Trans.localScale = Vector3.Slerp(Trans.localScale, targetScale, Time.deltaTime*3f);
 	    if (Trans.localScale.x > 1.24f)
 	    {
-	        di= new Vector3(0.95f,0.95f,1f);
+	        targetScale= new Vector3(0.95f,0.95f,1f);
 	    }
 	    if (Trans.localScale.x < 0.96f)
 	    {
-	        di = new Vector3(1.25f, 1.25f, 1f);
+	        targetScale = new Vector3(1.25f, 1.25f, 1f);
 	    }
 	}
 }

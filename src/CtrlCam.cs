@@ -48,7 +48,7 @@ public class CtrlCam : MonoBehaviour
     public static Vector3 middlePosition;
     public Camera mainCamera;
 
-    private float time2;
+    private float startTime;
     void Awake()
     {
         camT = transform;
@@ -77,7 +77,7 @@ public class CtrlCam : MonoBehaviour
         // Needs a spawned object named exactly "Player(Clone)" with CEPlayer at Start, or this
         // throws.
         CEPlayer_ = GameObject.Find("Player(Clone)").GetComponent<CEPlayer>();
-        time2 = Time.time;
+        startTime = Time.time;
     }
 	
 	// Update is called once per frame

@@ -18,13 +18,9 @@ public class CtrlMultedOpen : MonoBehaviour
 	    {
 	        Instance = this;
 	        Instance.boxCol = new List<BoxCollider>();
-            // An instance with no BoxCollider adds null, and toggling then throws.
-            Instance.boxCol.Add(GetComponent<BoxCollider>());
         }
-	    else
-	    {
-            Instance.boxCol.Add(GetComponent<BoxCollider>());
-        }
+        // An instance with no BoxCollider adds null, and toggling then throws.
+        Instance.boxCol.Add(GetComponent<BoxCollider>());
     }
     public void DisEn_()
     {

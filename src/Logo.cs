@@ -37,14 +37,14 @@ public class Logo : MonoBehaviour
     /// </summary>
     void SetSize(int index)
     {
-        float sloope = 0;
+        float aspect = 0;
         if (index == 0)
         {
-            sloope = size0.x / size0.y;
+            aspect = size0.x / size0.y;
         }
         else if (index == 1)
         {
-            sloope = size1.x / size1.y;
+            aspect = size1.x / size1.y;
         }
 
         logo.texture = texs[index];
@@ -63,7 +63,7 @@ public class Logo : MonoBehaviour
         {
             LGwidth = SCwidth * f2;
         }
-        LGheight = LGwidth / sloope;
+        LGheight = LGwidth / aspect;
         px = LGwidth / 2;
         py = LGheight / 2;
         logo.pixelInset = new Rect(-px, -py, LGwidth, LGheight);
@@ -71,7 +71,6 @@ public class Logo : MonoBehaviour
 
     IEnumerator Start()
     {       
-        int _i = 0;
 
         //1
         SetSize(0);
@@ -119,11 +118,11 @@ public class Logo : MonoBehaviour
     {
         // Each fixed step closes speed of the remaining gap. At 0.01 and 50 steps a second, 3 s
         // still leaves about 22%.
-        int num = ++fadeNum;
+        int fadeId = ++fadeNum;
         while (a != b)
         {
             yield return new WaitForFixedUpdate();
-            if (num != fadeNum) yield break;
+            if (fadeId != fadeNum) yield break;
             a = Color.Lerp(a, b, speed);
             logo.color = a;
         }

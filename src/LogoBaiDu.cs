@@ -36,16 +36,16 @@ public class LogoBaiDu : MonoBehaviour {
     /// becomes infinite.
     /// </summary>
     void SetSize(int index) {
-        float sloope = 0;
+        float aspect = 0;
         if (index == 0)
         {
-            sloope = size0.x / size0.y;
+            aspect = size0.x / size0.y;
         }
         else if (index == 1) {
-            sloope = size1.x / size1.y;
+            aspect = size1.x / size1.y;
         }
         else if (index == 2) {
-            sloope = size2.x / size2.y;
+            aspect = size2.x / size2.y;
         }
         logo.texture = texs[index];
         logo.color = logo.color;	//reSet
@@ -68,7 +68,7 @@ public class LogoBaiDu : MonoBehaviour {
         {
             LGwidth = SCwidth * f3;
         }
-        LGheight = LGwidth / sloope;
+        LGheight = LGwidth / aspect;
         px = LGwidth / 2;
         py = LGheight / 2;
         logo.pixelInset = new Rect(-px, -py, LGwidth, LGheight);
@@ -79,7 +79,6 @@ public class LogoBaiDu : MonoBehaviour {
 
     IEnumerator Start() {
 
-        int _i = 0;
 
         //1
         SetSize(0);
@@ -143,11 +142,11 @@ public class LogoBaiDu : MonoBehaviour {
     {
         // Each fixed step closes speed of the remaining gap, leaving (1 - speed)^n. At 0.1, 50
         // steps leave about 0.5%.
-        int num = ++fadeNum;
+        int fadeId = ++fadeNum;
         while (a != b)
         {
             yield return new WaitForFixedUpdate();
-            if (num != fadeNum) yield break;
+            if (fadeId != fadeNum) yield break;
             a = Color.Lerp(a, b, speed);
             logo.color = a;
         }

@@ -36,16 +36,16 @@ public class LogoJidi : MonoBehaviour {
     /// Index must be 0 to 2 and within texs. The chosen size's y must be nonzero.
     /// </summary>
     void SetSize(int index) {
-        float sloope = 0;
+        float aspect = 0;
         if (index == 0)
         {
-            sloope = size0.x / size0.y;
+            aspect = size0.x / size0.y;
         }
         else if (index == 1) {
-            sloope = size1.x / size1.y;
+            aspect = size1.x / size1.y;
         }
         else if (index == 2) {
-            sloope = size2.x / size2.y;
+            aspect = size2.x / size2.y;
         }
         logo.texture = texs[index];
         logo.color = logo.color;	//reSet
@@ -68,7 +68,7 @@ public class LogoJidi : MonoBehaviour {
         }
         // The negative half-size inset centres the image on the object. Example: 1280 px, f1 0.8
         // and size0 16x9 give 1024x576, inset (-512, -288).
-        LGheight = LGwidth / sloope;
+        LGheight = LGwidth / aspect;
         px = LGwidth / 2;
         py = LGheight / 2;
         logo.pixelInset = new Rect(-px, -py, LGwidth, LGheight);
@@ -77,7 +77,6 @@ public class LogoJidi : MonoBehaviour {
 
     IEnumerator Start() {
 
-        int _i = 0;
 
         //1
         SetSize(0);
@@ -143,11 +142,11 @@ public class LogoJidi : MonoBehaviour {
     /// </summary>
     IEnumerator Fade(Color a, Color b, float speed)
     {
-        int num = ++fadeNum;
+        int fadeId = ++fadeNum;
         while (a != b)
         {
             yield return new WaitForFixedUpdate();
-            if (num != fadeNum) yield break;
+            if (fadeId != fadeNum) yield break;
             a = Color.Lerp(a, b, speed);
             logo.color = a;
         }

@@ -44,22 +44,22 @@ public class LogoMM_NewSplash : MonoBehaviour
     /// </summary>
     void SetSize(int index)
     {
-        float sloope = 0;
+        float aspect = 0;
         if (index == 0)
         {
-            sloope = size0.x / size0.y;
+            aspect = size0.x / size0.y;
         }
         else if (index == 1)
         {
-            sloope = size1.x / size1.y;
+            aspect = size1.x / size1.y;
         }
         else if (index == 2)
         {
-            sloope = size2.x / size2.y;
+            aspect = size2.x / size2.y;
         }
         else if (index == 3)
         {
-            sloope = size3.x / size3.y;
+            aspect = size3.x / size3.y;
         }
 
         logo.texture = texs[index];
@@ -86,7 +86,7 @@ public class LogoMM_NewSplash : MonoBehaviour
             LGwidth = SCwidth * f4;
         }
         // Example: 1080 px, f2 1 and size1 1920x1080 give 1080 wide and 607.5 tall.
-        LGheight = LGwidth / sloope;
+        LGheight = LGwidth / aspect;
         px = LGwidth / 2;
         py = LGheight / 2;
         logo.pixelInset = new Rect(-px, -py, LGwidth, LGheight);
@@ -99,7 +99,6 @@ public class LogoMM_NewSplash : MonoBehaviour
     IEnumerator Start()
     {
 
-        int _i = 0;
 
         //1
         SetSize(0);
@@ -172,11 +171,11 @@ public class LogoMM_NewSplash : MonoBehaviour
     {
         // Each fixed step closes speed of the remaining gap. At 0.01 and 50 steps a second, 2 s
         // still leaves about 37%.
-        int num = ++fadeNum;
+        int fadeId = ++fadeNum;
         while (a != b)
         {
             yield return new WaitForFixedUpdate();
-            if (num != fadeNum) yield break;
+            if (fadeId != fadeNum) yield break;
             a = Color.Lerp(a, b, speed);
             logo.color = a;
         }

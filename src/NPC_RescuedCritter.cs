@@ -22,16 +22,16 @@ public class NPC_RescuedCritter : CECharacter
 		base.OnAITick();
 		CEPlayer p = CritterEscape.Player;
 		if (p == null || p.HasDied) return;
-		float dist = (p.CachedTransform.position - CachedTransform.position).sqrMagnitude;
+		float sqrDist = (p.CachedTransform.position - CachedTransform.position).sqrMagnitude;
 		if (!Rescued)
 		{
-			if (CritterEscape.GameplayActive && dist < RescueRange * RescueRange)
+			if (CritterEscape.GameplayActive && sqrDist < RescueRange * RescueRange)
 			{
 				Rescued = true;
 				CritterEscape.RescuedCritters++;
 			}
 		}
-		else if (dist > FollowDistance * FollowDistance)
+		else if (sqrDist > FollowDistance * FollowDistance)
 		{
 			SetDestination(p.CachedTransform.position);
 		}

@@ -3,7 +3,7 @@ using UnityEngine;
 public class SobelEdge03 : MonoBehaviour
 {
 private Shader shader;
-private bool button=false;
+private bool effectOn=false;
 
     void Awake ()
     {
@@ -15,8 +15,8 @@ private bool button=false;
         // Space toggles the effect: odd presses apply the replacement shader, even presses restore
         // normal rendering.
         if (Input.GetKeyDown("space")){
-       button=!button;
-        if (button)
+       effectOn=!effectOn;
+        if (effectOn)
             transform.camera.SetReplacementShader(shader, null);
         else
             transform.camera.ResetReplacementShader();

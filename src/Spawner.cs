@@ -35,10 +35,10 @@ public class Spawner : REActor {
 	public override void OnActivate(GameObject source)
 	{
 		base.OnActivate(source);
-		float dist = (CachedTransform.position - CritterEscape.Player.CachedTransform.position).sqrMagnitude;
+		float sqrDist = (CachedTransform.position - CritterEscape.Player.CachedTransform.position).sqrMagnitude;
 		// Nothing in this class removes entries from ActiveNPCs, so it spawns at most two
 		// characters in total.
-		if(dist < 4400 && ActiveNPCs.Count < 2) {
+		if(sqrDist < 4400 && ActiveNPCs.Count < 2) {
 			GameObject g = (GameObject)GameObject.Instantiate(SpawnPrefab, CachedTransform.position, CachedTransform.rotation);
 			CECharacter ch = g.GetComponent<CECharacter>();
 			if(ch != null) {

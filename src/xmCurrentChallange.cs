@@ -181,14 +181,7 @@ public class xmCurrentChallange : MonoBehaviour {
                 label.Text = "挑战:" + CritterEscape.challangeData.showMissionName;
                 if (CritterEscape.challangeData.gameType == 8)
                 {
-                    if (!xmGameData.gameType1Done)
-                    {
-                        idolSprite.Opacity = 1f;
-                    }
-                    else
-                    {
-                        idolSprite.Opacity = 1f;
-                    }
+                    idolSprite.Opacity = 1f;
                 }
                 else
                 {

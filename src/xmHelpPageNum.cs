@@ -19,8 +19,8 @@ public class xmHelpPageNum : MonoBehaviour {
 
     void Awake()
     {
-        if (xmHelpPageNum.instance == null)
-            xmHelpPageNum.instance = this;
+        if (instance == null)
+            instance = this;
     }
     void Start()
     {

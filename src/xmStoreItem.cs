@@ -28,7 +28,7 @@ public class xmStoreItem : MonoBehaviour
 		
 		// id must lie within 0..5 or the lookup throws.
 		ItemName.Text=itemNames[id];
-		ItemSellNum.Text=""+itemSellNums[id];
+		ItemSellNum.Text=itemSellNums[id];
 
 	}
 }

@@ -11,7 +11,7 @@ public class Pickup_Taco : CEPickup {
 	int cid;
 	bool disabled;
 	bool alreadyAcquired;
-	string cname;
+	string saveKey;
 	
 	
 	/// <summary>
@@ -25,15 +25,15 @@ public class Pickup_Taco : CEPickup {
 		scid++;
 		cid=scid;
 		// For example, the third crystal initialized in level 3 gets the key "CL3C3".
-		cname = "CL"+xmGameData.selectLevelNum+"C"+cid;
+		saveKey = "CL"+xmGameData.selectLevelNum+"C"+cid;
 		
 		// A crystal already collected still appears and can be touched, but greyed out: its flare
 		// and particles are hidden and the other renderers switch to the unlit crystal material.
-		if(PlayerPrefs.HasKey(cname) && (PlayerPrefs.GetInt(cname) == 1))
+		if(PlayerPrefs.HasKey(saveKey) && (PlayerPrefs.GetInt(saveKey) == 1))
 		{
 			alreadyAcquired=true;
-			Renderer[] rr = gameObject.GetComponentsInChildren<Renderer>();
-			foreach(var r in rr) 
+			Renderer[] renderers = gameObject.GetComponentsInChildren<Renderer>();
+			foreach(var r in renderers) 
 			{
 
 				if(r.gameObject.name == "Pickup_Flare_Plane") r.enabled=false;
@@ -49,7 +49,7 @@ public class Pickup_Taco : CEPickup {
 	{
 		// Set before any effect so that repeated touches never count this crystal twice.
 		if(!disabled) {
-			CEPlayer p = source.gameObject.GetComponent<CEPlayer>();
+			CEPlayer p = source.GetComponent<CEPlayer>();
 			if(p != null) {
 				disabled = true;
 				// Touching a crystal saved in an earlier session plays the effects but adds
@@ -60,14 +60,14 @@ public class Pickup_Taco : CEPickup {
 					// currentCrystal is stored as text, so int.Parse throws if it holds anything
 					// other than an integer.
 					xmGameData.currentCrystal = (int.Parse(xmGameData.currentCrystal)+1).ToString();
-					PlayerPrefs.SetInt(cname, 1);
+					PlayerPrefs.SetInt(saveKey, 1);
 				}
 				
 				CritterEscape.PlaySound(sActivate, Vector3.zero, 0.5f);
 				AddPoofEffect();
 				CritterEscape.FoundHiddenItem = true;
 				HUD.FoundCrystal();
-				Destroy(this.gameObject);
+				Destroy(gameObject);
 			}
 		}
 	}
@@ -86,7 +86,7 @@ public class Pickup_Taco : CEPickup {
 public class Pickup_TacoG : CEPickup {
 	public GameObject poof;
 	int cid;
-	string cname;
+	string saveKey;
 	public bool disabled;
 	
 	public static int scid=0;
@@ -108,8 +108,8 @@ public class Pickup_TacoG : CEPickup {
 	}
 	public void OnCrystalGogglesActivated()
 	{
-		Renderer[] rr = gameObject.GetComponentsInChildren<Renderer>();
-		foreach(var r in rr) 
+		Renderer[] renderers = gameObject.GetComponentsInChildren<Renderer>();
+		foreach(var r in renderers) 
 		{
 			r.enabled=true;
 		}
@@ -120,8 +120,8 @@ public class Pickup_TacoG : CEPickup {
 	}
 	public void OnCrystalGogglesDeactivated()
 	{
-		Renderer[] rr = gameObject.GetComponentsInChildren<Renderer>();
-		foreach(var r in rr) 
+		Renderer[] renderers = gameObject.GetComponentsInChildren<Renderer>();
+		foreach(var r in renderers) 
 		{
 			r.enabled=false;
 		}
@@ -134,17 +134,17 @@ public class Pickup_TacoG : CEPickup {
 		
 		scid++;
 		cid=scid;
-		cname = "PL"+CritterEscape.CurrentLevel+"C"+cid;
+		saveKey = "PL"+CritterEscape.CurrentLevel+"C"+cid;
 		
-		if(PlayerPrefs.HasKey(cname) && (PlayerPrefs.GetInt(cname) == 1))
+		if(PlayerPrefs.HasKey(saveKey) && (PlayerPrefs.GetInt(saveKey) == 1))
 		{
 			// Crystals collected earlier are removed at once and never join the registry.
-			Destroy(this.gameObject);
+			Destroy(gameObject);
 		}
 		else
 		{
-			Renderer[] rr = gameObject.GetComponentsInChildren<Renderer>();
-			foreach(var r in rr) 
+			Renderer[] renderers = gameObject.GetComponentsInChildren<Renderer>();
+			foreach(var r in renderers) 
 			{
 				r.enabled=false;
 			}
@@ -159,11 +159,11 @@ public class Pickup_TacoG : CEPickup {
 	{
 		
 		if(!disabled) {
-			CEPlayer p = source.gameObject.GetComponent<CEPlayer>();
+			CEPlayer p = source.GetComponent<CEPlayer>();
 			if(p != null) {
 				disabled = true;
 				// Saved as soon as it is touched, before the pop animation ends.
-				PlayerPrefs.SetInt(cname,1);
+				PlayerPrefs.SetInt(saveKey,1);
 				CritterEscape.TrackEvent("Total Stealth Crystals Collected", true);
 				CritterEscape.PlayerCrystalsEarned++;
 				CritterEscape.PlaySound(sActivate, Vector3.zero, 0.5f);
@@ -189,7 +189,7 @@ public class Pickup_TacoG : CEPickup {
 		if(GTacos.Contains(this)) 
 			GTacos.Remove(this);
 		
-		Destroy(this.gameObject);
+		Destroy(gameObject);
 	}
 	
 	IEnumerator CrystalIntro()
@@ -225,7 +225,7 @@ public class Pickup_TacoR : CEPickup {
 	public override void OnActivate(GameObject source)
 	{
 		if(!disabled) {
-			CEPlayer p = source.gameObject.GetComponent<CEPlayer>();
+			CEPlayer p = source.GetComponent<CEPlayer>();
 			if(p != null) {
 				disabled = true;
 				CritterEscape.PlayerCrystalsEarned++;
@@ -303,7 +303,7 @@ public class TrailMarkerScript : CEPickup {
 			if(sActivate != null) {
 				CritterEscape.PlaySound(sActivate, Vector3.zero, 0.5f);
 			}
-			CEPlayer p = source.gameObject.GetComponent<CEPlayer>();
+			CEPlayer p = source.GetComponent<CEPlayer>();
 			if(p != null) {
 				HasActivated = true;
 				foreach(GameObject o in Children) Destroy(o);
@@ -321,16 +321,16 @@ public class TrailMarkerScript : CEPickup {
 	IEnumerator HoldItUp()
 	{
 		// For example, prologue level 2 uses the key "CLP2".
-		string nm="CLP"+CritterEscape.CurrentPrologueLevel;
-		if(PlayerPrefs.HasKey(nm) && (PlayerPrefs.GetInt(nm) == 1))
+		string saveKey="CLP"+CritterEscape.CurrentPrologueLevel;
+		if(PlayerPrefs.HasKey(saveKey) && (PlayerPrefs.GetInt(saveKey) == 1))
 		{
-			Debug.Log("Crystal["+nm+"]: already acquired.");
+			Debug.Log("Crystal["+saveKey+"]: already acquired.");
 		}
 		else
 		{
-			PlayerPrefs.SetInt(nm, 1);
+			PlayerPrefs.SetInt(saveKey, 1);
 			xmGameData.currentCrystal = (int.Parse(xmGameData.currentCrystal)+1).ToString();
-			Debug.Log("Crystal["+nm+"]: Acquired!");
+			Debug.Log("Crystal["+saveKey+"]: Acquired!");
 		}
 		
 		CritterEscape.GameplayEnded=true;
@@ -362,7 +362,7 @@ public class Pickup_WelkUniform : CEPickup {
 	public override void OnActivate(GameObject source)
 	{
 		base.OnActivate(source);
-		CEPlayer p = source.gameObject.GetComponent<CEPlayer>();
+		CEPlayer p = source.GetComponent<CEPlayer>();
 		if(p != null) {
 			
 			xmGameUI.instance.hatSlider.HatOn();
@@ -374,7 +374,7 @@ public class Pickup_WelkUniform : CEPickup {
 			AchievementsManager.CheckForAchievement("WelkHatPickupsCollected", ++CritterEscape.WelkHatPickupsCollected);
 			AchievementsManager.CheckForAchievement("TotalPickupsCollected", ++CritterEscape.TotalPickupsCollected);
 			p.ActivateWelkUniform();
-			Destroy(this.gameObject);
+			Destroy(gameObject);
 		}
 	}
 	

@@ -8,7 +8,7 @@ using System.Collections.Generic;
 public class Trap_Firepit : CETrap {
 	public ParticleEmitter fire;
 
-	int num;
+	int controllersAdded;
 	
 	IEnumerator TurnOn()
 	{
@@ -35,12 +35,12 @@ public class Trap_Firepit : CETrap {
 		if(obj.gameObject == null) {
 			return;
 		}
-		CEPlayer ch = obj.gameObject.GetComponent<CEPlayer>();
-		if(AffectsPlayer && ch != null) 
+		CEPlayer player = obj.gameObject.GetComponent<CEPlayer>();
+		if(AffectsPlayer && player != null) 
 		{
 			// A player wearing the Fire hat is not burned; instead the flame is smothered, but
 			// IsActive stays set.
-			if(!ch.HasDied && !ch.MightyMuckActive && CritterEscape.ActiveHat != "Fire") 
+			if(!player.HasDied && !player.MightyMuckActive && CritterEscape.ActiveHat != "Fire") 
 			{
 				CritterEscape.TrackEvent("Total Times Defeated", true);
 				CritterEscape.TrackEvent("Total Times Defeated by Fire Pits", true);
@@ -51,23 +51,23 @@ public class Trap_Firepit : CETrap {
 				// 7.
 				if(xmGameData.rolesPlayerHave[8] != 7){
 					Debug.LogError("xmGameData.rolesPlayerHave[8] :" + xmGameData.rolesPlayerHave[8]);
-					ch.SetBurned();
+					player.SetBurned();
 				}
 				
 			}
 			else if(CritterEscape.ActiveHat=="Fire")
 			{
 				//fire damage
-				GameObject g=(GameObject)Instantiate(CritterEscape.SmokePrefab);
+				GameObject smoke=(GameObject)Instantiate(CritterEscape.SmokePrefab);
 				Vector3 dir = (Camera.mainCamera.transform.position - CachedTransform.position).normalized;
-				g.transform.position = CachedTransform.position + dir*2;
-				g.transform.parent = CachedTransform;
+				smoke.transform.position = CachedTransform.position + dir*2;
+				smoke.transform.parent = CachedTransform;
 				fire.emit = false;
 			}
 		}
 		// Non-player characters: caged critters burn unless the player is protected, and NPC_TCB3
 		// is never burned.
-		if(AffectsEnemies && ch == null) 
+		if(AffectsEnemies && player == null) 
 		{
 			CECharacter c = obj.GetComponent<CECharacter>();
 			if(c != null) 
@@ -107,13 +107,13 @@ public class Trap_Firepit : CETrap {
 	public override void OnInitialized()
 	{
 		
-		// num starts at 0 for each instance, so the two controllers are added once; OnDestroy
-		// removes them.
-		if(num==0)
+		// controllersAdded starts at 0 for each instance, so the two controllers are added once;
+		// OnDestroy removes them.
+		if(controllersAdded==0)
 		{
 			gameObject.AddComponent<CtrlMultedOpen>();
 			gameObject.AddComponent<CtrlFireOpen>();
-			num++;
+			controllersAdded++;
 		}
 		
 		
@@ -133,7 +133,7 @@ public class Trap_Firepit : CETrap {
 /////////////////////////////////////////////////////////////////////////
 public class Trap_LaserGrid : CETrap {
 	
-	int num;
+	int controllersAdded;
 	
 	public GameObject lasers;
 	public bool ActivateOnStart;
@@ -170,8 +170,8 @@ public class Trap_LaserGrid : CETrap {
 		// If the grid was turned off during the wait, the chain does not fire.
 		if(IsActive) {
 			
-			foreach(Trap_LaserGrid o in Conductors) {
-				o.Activate(gameObject);
+			foreach(Trap_LaserGrid conductor in Conductors) {
+				conductor.Activate(gameObject);
 			}
 			TurnOff();
 		}
@@ -196,12 +196,12 @@ public class Trap_LaserGrid : CETrap {
 		// Lasers harm nothing once the last bonus crystal has been collected.
 		if(CritterEscape.LastBonusCrystalCollected==false)
 		{
-			CEPlayer ch = obj.gameObject.GetComponent<CEPlayer>();
-			if(AffectsPlayer && ch != null) 
+			CEPlayer player = obj.gameObject.GetComponent<CEPlayer>();
+			if(AffectsPlayer && player != null) 
 			{
-				if(!ch.HasDied && !ch.MightyMuckActive && CritterEscape.ActiveHat != "Kilowatt") 
+				if(!player.HasDied && !player.MightyMuckActive && CritterEscape.ActiveHat != "Kilowatt") 
 				{
-					if(ch.HulkMode) ch.HulkStop();
+					if(player.HulkMode) player.HulkStop();
 					CritterEscape.TrackEvent("Total Times Defeated", true);
 					CritterEscape.TrackEvent("Total Times Defeated by Laser Grids", true);
 					AchievementsManager.CheckForAchievement("KOdByLaserGrid",++CritterEscape.KOdByLaserGrid);
@@ -209,12 +209,12 @@ public class Trap_LaserGrid : CETrap {
 					
 					// The defeat is counted even when CtrlNPC.isDIsable skips slicing.
 					if(CtrlNPC.isDIsable==false)
-					ch.SetSliced();
+					player.SetSliced();
 					
 				} 
 				else return;
 			} 
-			if(AffectsEnemies && ch == null) 
+			if(AffectsEnemies && player == null) 
 			{
 				CECharacter c = obj.GetComponent<CECharacter>();
 				if(c != null) 
@@ -258,10 +258,10 @@ public class Trap_LaserGrid : CETrap {
 	
 	public override void OnInitialized()
 	{
-		if(num==0)
+		if(controllersAdded==0)
 		{
 			gameObject.AddComponent<CtrlMultedOpen>();
-			num++;
+			controllersAdded++;
 		}
 		
 		
@@ -283,7 +283,7 @@ public class Trap_LaserGrid : CETrap {
 	}
 	void _en()
 	{
-		num=0;
+		controllersAdded=0;
 		Duration=0.75f;
 		Duration1 = Duration;
 	}

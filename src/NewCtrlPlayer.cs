@@ -3,23 +3,23 @@ using UnityEngine;
 public class NewCtrlPlayer : MonoBehaviour
 {
 	private CharacterController Cha;
-	private float timeStep = 0;
+	private float lastCheckTime = 0;
 
 	// Use this for initialization
 	void Start ()
 	{
-		Cha = this.gameObject.GetComponent<CharacterController> ();
-		timeStep = Time.time;
+		Cha = GetComponent<CharacterController> ();
+		lastCheckTime = Time.time;
 	}
 
 	// Update is called once per frame
 	void Update ()
 	{
-		if(Time.time < timeStep + 0.7f)
+		if(Time.time < lastCheckTime + 0.7f)
 		{
 			return;
 		}
-		timeStep = Time.time;
+		lastCheckTime = Time.time;
 		
 		if (CtrlCam.instance == null)
 			return;

@@ -80,7 +80,7 @@ public class RETargetingUtility
 		List<REObject> list = REGame.GetGameInstanceObject().GetAllObjects();
 
 		if (list.Count > 0) {
-		UnityEngine.Vector3 theVector =  new UnityEngine.Vector3();;
+		UnityEngine.Vector3 theVector =  new UnityEngine.Vector3();
 		float distSqr = 0f;
 			// The squared radius is the starting bound: WithinRange 5 accepts distSqr up to 25,
 			// inclusive. Returns null when nothing is that close.
@@ -258,7 +258,7 @@ public class RETargetingUtility
 		List<REUnit> list = REGame.GetGameInstanceObject().GetAllUnits();
 
 		if (list.Count > 0) {
-		UnityEngine.Vector3 theVector =  new UnityEngine.Vector3();;
+		UnityEngine.Vector3 theVector =  new UnityEngine.Vector3();
 		float distSqr = 0f;
 			float shortestDistSqr = WithinRange * WithinRange;
 			foreach (REUnit testObj in list) {
@@ -279,7 +279,7 @@ public class RETargetingUtility
 		List<REUnit> list = REGame.GetGameInstanceObject().GetAllUnits(ofFaction);
 
 		if (list.Count > 0) {
-		UnityEngine.Vector3 theVector =  new UnityEngine.Vector3();;
+		UnityEngine.Vector3 theVector =  new UnityEngine.Vector3();
 		float distSqr = 0f;
 			float shortestDistSqr = WithinRange * WithinRange;
 			foreach (REUnit testObj in list) {

@@ -6,7 +6,7 @@ using UnityEngine;
 public class Trap_TrapDoor : CETrap
 {
 	public static bool isDisEN = false;
-	private int num = 0;
+	private int controllerAdded = 0;
 
 	public GameObject AnimatedAsset;
 	public ParticleEmitter Bubbles;
@@ -155,11 +155,11 @@ public class Trap_TrapDoor : CETrap
 	
 	public override void OnInitialized()
 	{
-		// num stops CtrlMultedOpen being added twice if OnInitialized runs again.
-		if(num == 0)
+		// controllerAdded stops CtrlMultedOpen being added twice if OnInitialized runs again.
+		if(controllerAdded == 0)
 		{
 			gameObject.AddComponent<CtrlMultedOpen>();
-			num = 1;
+			controllerAdded = 1;
 		}
 		
 		base.OnInitialized();

@@ -24,7 +24,7 @@ public class ZoomCam : MonoBehaviour {
 	private float verticalLimit_Min;
 	private float verticalLimit_Max;
 
-	private bool oneFingmove = false;
+	private bool oneFingerMove = false;
 	private Rect camMoveRect = new Rect();
 
 	void Awake()
@@ -41,11 +41,11 @@ public class ZoomCam : MonoBehaviour {
 	{
 		if (Input.touchCount == 1) {
 			if (Input.GetTouch (0).phase == TouchPhase.Began) {
-				oneFingmove = true;
+				oneFingerMove = true;
 			}
 		}
 		if (Input.touchCount == 1) {
-			if (Input.GetTouch (0).phase == TouchPhase.Moved && oneFingmove && m_CanMove == true) {
+			if (Input.GetTouch (0).phase == TouchPhase.Moved && oneFingerMove && m_CanMove == true) {
 				float deltaMag_x = Input.GetTouch (0).deltaPosition.x;
 				float deltaMag_y = Input.GetTouch (0).deltaPosition.y;
 
@@ -60,8 +60,8 @@ public class ZoomCam : MonoBehaviour {
 			}
 		}
 		if (Input.touchCount == 1) {
-			if (Input.GetTouch (0).phase == TouchPhase.Ended && oneFingmove) {
-				oneFingmove = false;
+			if (Input.GetTouch (0).phase == TouchPhase.Ended && oneFingerMove) {
+				oneFingerMove = false;
 			}
 		}
 	}

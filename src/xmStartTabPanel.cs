@@ -47,9 +47,9 @@ public class xmStartTabPanel : MonoBehaviour {
 		{3,"Transfiguration Tips"},
 	};
 	Dictionary<int,Vector2> trainingSpritesSize = new Dictionary<int, Vector2>(){
-		{1,new Vector3(124f,118f)},
-		{2,new Vector3(214f,118f)},
-		{3,new Vector3(230f,118f)}
+		{1,new Vector2(124f,118f)},
+		{2,new Vector2(214f,118f)},
+		{3,new Vector2(230f,118f)}
 	};
 
 	void Start () {
@@ -94,9 +94,9 @@ public class xmStartTabPanel : MonoBehaviour {
 		string titleLabelText = xmGameData.titleByLevel[key];
 		// Titles must have the form "Big-Small"; without a "-" the index is -1 and Substring
 		// throws.
-		int num = titleLabelText.IndexOf("-");
-		startTitleBigName.Text = titleLabelText.Substring(0, num);
-		startTitleName.Text = titleLabelText.Substring(num+1);
+		int dashIndex = titleLabelText.IndexOf("-");
+		startTitleBigName.Text = titleLabelText.Substring(0, dashIndex);
+		startTitleName.Text = titleLabelText.Substring(dashIndex+1);
 		startLabel.Text = xmGameData.titleInforByLevel[xmGameData.selectLevelNum];
 		startSprite.SpriteName = xmGameData.titleSpriteByLevel[xmGameData.selectLevelNum];
 	}

@@ -15,10 +15,10 @@ public class xmToCamText : MonoBehaviour {
 		camT=GameObject.Find("_GameCam").transform;
 	}
 	private void Update () {
-		if(liveUpdate || Application.isPlaying) updatePosition3D();
+		if(liveUpdate || Application.isPlaying) FaceCamera();
 	}
 	
-	private void updatePosition3D(){
+	private void FaceCamera(){
 		
 		
 		thisT.rotation=Quaternion.LookRotation(-camT.forward);

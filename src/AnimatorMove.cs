@@ -3,7 +3,7 @@ using UnityEngine;
 public class AnimatorMove : MonoBehaviour {
 	private Animator animator;
 	void Start () {
-		animator=this.GetComponent<Animator>();
+		animator=GetComponent<Animator>();
 	}
 	
 	void Update () {

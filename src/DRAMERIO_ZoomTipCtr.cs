@@ -13,14 +13,14 @@ public class DRAMERIO_ZoomTipCtr : MonoBehaviour
     public static bool isdispaly_TipCtrlCam;
     public static bool hasDisplay_TipCtrlCam;
     public static bool isDispaly_TipUseLG;
-    private float startTime;
+    private float lastCheckTime;
     private int countDisplay;
     // Use this for initialization
     void Start()
     {
-        this.Trans = base.transform;
+        Trans = transform;
         isdispaly_TipCtrlCam = false;
-        this.startTime = Time.time;
+        lastCheckTime = Time.time;
     }
 
     // Update is called once per frame
@@ -28,20 +28,20 @@ public class DRAMERIO_ZoomTipCtr : MonoBehaviour
     {
         // Checks run at most every 0.5 seconds of scaled time, so while timeScale is 0 no check
         // fires.
-        if (this.startTime + 0.5f <= Time.time)
+        if (lastCheckTime + 0.5f <= Time.time)
         {
-            this.startTime = Time.time;
+            lastCheckTime = Time.time;
             // Bounds are exclusive: x strictly between -43 and -35, z strictly between -88 and
             // -77.
             if (Application.loadedLevelName == "Level124")
             {
-                if (this.Trans.position.x > -43f)
+                if (Trans.position.x > -43f)
                 {
-                    if (this.Trans.position.x < -35f)
+                    if (Trans.position.x < -35f)
                     {
-                        if (this.Trans.position.z > -88f)
+                        if (Trans.position.z > -88f)
                         {
-                            if (this.Trans.position.z < -77f)
+                            if (Trans.position.z < -77f)
                             {
                                 isdispaly = true;
                             }
@@ -51,13 +51,13 @@ public class DRAMERIO_ZoomTipCtr : MonoBehaviour
             }
             if (Application.loadedLevelName == "Level10")
             {
-                if (this.Trans.position.x > -101f)
+                if (Trans.position.x > -101f)
                 {
-                    if (this.Trans.position.x < -95f)
+                    if (Trans.position.x < -95f)
                     {
-                        if (this.Trans.position.z > -72f)
+                        if (Trans.position.z > -72f)
                         {
-                            if (this.Trans.position.z < -65f)
+                            if (Trans.position.z < -65f)
                             {
                                 isDispaly_TipUseLG = true;
                             }
@@ -68,21 +68,21 @@ public class DRAMERIO_ZoomTipCtr : MonoBehaviour
 
             // countDisplay keeps this pause-and-page from firing more than once per component
             // lifetime.
-            if (Application.loadedLevelName == "Level23" && this.countDisplay == 0)
+            if (Application.loadedLevelName == "Level23" && countDisplay == 0)
             {
-                if (this.Trans.position.x > -90f)
+                if (Trans.position.x > -90f)
                 {
-                    if (this.Trans.position.x < -82f)
+                    if (Trans.position.x < -82f)
                     {
-                        if (this.Trans.position.z > -80f)
+                        if (Trans.position.z > -80f)
                         {
-                            if (this.Trans.position.z < -75f)
+                            if (Trans.position.z < -75f)
                             {
                                 // Pausing here also freezes the 0.5 second poll, because Time.time
                                 // stops advancing with timeScale 0.
                                 Time.timeScale = 0f;
                                 xmGameUI.instance.ToPage(xmGameUI.GameUIType.tipLevel_23);
-                                this.countDisplay++;
+                                countDisplay++;
                             }
                         }
                     }
@@ -95,13 +95,13 @@ public class DRAMERIO_ZoomTipCtr : MonoBehaviour
             {
               
               
-                    if (this.Trans.position.x > -79f)
+                    if (Trans.position.x > -79f)
                     {
-                        if (this.Trans.position.x < -72f)
+                        if (Trans.position.x < -72f)
                         {
-                            if (this.Trans.position.z > -86f)
+                            if (Trans.position.z > -86f)
                             {
-                                if (this.Trans.position.z < -70f)
+                                if (Trans.position.z < -70f)
                                 {
                              
                                     isdispaly_TipCtrlCam = true;

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 public class P_Ctrl : MonoBehaviour {
-	float time1 = 0;
+	float lastCheckTime = 0;
 	public static P_Ctrl Instance;
 	Animation ani;
 	void Awake()
@@ -14,19 +14,19 @@ public class P_Ctrl : MonoBehaviour {
 
 	void Start()
 	{
-		ani=this.gameObject.GetComponent<Animation>();
+		ani=GetComponent<Animation>();
 		if(!ani.enabled)
 			ani.enabled=true;
 
-		time1 = Time.time;
+		lastCheckTime = Time.time;
 	}
 	void Update () 
 	{
-		if(Time.time < time1 + 1)
+		if(Time.time < lastCheckTime + 1)
 		{
 			return;
 		}
-		time1 = Time.time;
+		lastCheckTime = Time.time;
 
 		if (CtrlCam.instance == null)
 			return;

@@ -20,7 +20,7 @@ public class PostLevel_BaseScript : MonoBehaviour
 		isSpinning;
 	
 	/// <summary>
-	/// Not used by any code shown here.
+	/// Unused.
 	/// </summary>
 	static Dictionary<string, int> pt;
 	
@@ -157,19 +157,19 @@ public class PostLevel_BaseScript : MonoBehaviour
 	{
 		if(Helmet != null)
 		{
-			GameObject helmet = Instantiate(Resources.Load(path)) as GameObject;
+			GameObject newHelmet = Instantiate(Resources.Load(path)) as GameObject;
 				
-			if(helmet != null)
+			if(newHelmet != null)
 			{
-				helmet.transform.position = Helmet.transform.position;
-				helmet.transform.rotation = Helmet.transform.rotation;
-				helmet.transform.parent = Helmet.transform.parent;
-				helmet.name = Helmet.name;
+				newHelmet.transform.position = Helmet.transform.position;
+				newHelmet.transform.rotation = Helmet.transform.rotation;
+				newHelmet.transform.parent = Helmet.transform.parent;
+				newHelmet.name = Helmet.name;
 						
 				// Helmet is reassigned only after the old one is destroyed, so later swaps replace
 				// the newest hat.
 				Destroy(Helmet.gameObject);
-				Helmet = helmet;	
+				Helmet = newHelmet;	
 			}
 		}	
 	}

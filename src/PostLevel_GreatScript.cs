@@ -3,16 +3,16 @@ using System.Collections;
 
 public class PostLevel_GreatScript : PostLevel_BaseScript
 {
-	int i;
+	int clipIndex;
 	
 	public override void PlayIntro()
 	{
 		base.PlayIntro();
 		
 		// Stored so PlayIdle can wait for the length that matches the chosen clip.
-		i = Random.Range(1, 4);
+		clipIndex = Random.Range(1, 4);
 		
-		Critter.animation.Play("Score_Good_" + i);
+		Critter.animation.Play("Score_Good_" + clipIndex);
 		
 		StartCoroutine("PlayIdle");
 	}
@@ -20,7 +20,7 @@ public class PostLevel_GreatScript : PostLevel_BaseScript
 	IEnumerator PlayIdle()
 	{
 		// Clip 2 gets 3 s, clips 1 and 3 get 2 s.
-		switch(i)
+		switch(clipIndex)
 		{
 			case 1:
 			yield return new WaitForSeconds(2f);

@@ -326,11 +326,11 @@ public class Tutorial11SceneCtrl : MonoBehaviour {
     /// Shows the first tip page. Scenes 5 to 8 go on to a second page about a new ability. Scenes 9
     /// and 10 end here and restore time themselves.
     /// </summary>
-    IEnumerator ShowTT_UsePause_Tip(string str1,string str2)
+    IEnumerator ShowTT_UsePause_Tip(string line1,string line2)
     {
         Time.timeScale = 0;
-        Tip_11.Text = str1;
-        Tip_12.Text = str2;
+        Tip_11.Text = line1;
+        Tip_12.Text = line2;
         panelTipUsePause_Tip.IsVisible = true;
         panelUseSeadth2_Tip.IsVisible = false;
         UseTimePauseIn.Play();
@@ -386,11 +386,11 @@ public class Tutorial11SceneCtrl : MonoBehaviour {
     /// <summary>
     /// The second tip page. It restores timeScale and hides the background that matches the scene.
     /// </summary>
-    IEnumerator ShowTT_UsePause2_Tip(string str1,string str2)
+    IEnumerator ShowTT_UsePause2_Tip(string line1,string line2)
     {
         Time.timeScale = 0;
-        Tip_21.Text = str1;
-        Tip_22.Text = str2;
+        Tip_21.Text = line1;
+        Tip_22.Text = line2;
         panelTipUsePause_Tip.IsVisible = false;
         panelTipUsePause2_Tip.IsVisible = true;
         UseTimePause2In.Play();

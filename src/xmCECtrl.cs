@@ -6,10 +6,8 @@ using UnityEngine;
 /// </summary>
 public class xmCECtrl : MonoBehaviour
 {
-    /// <summary>
-    /// Only read while the singleton does not yet exist; later instances of this controller leave
-    /// the shared state untouched.
-    /// </summary>
+    // The fields below are only read while the singleton does not yet exist; later instances of
+    // this controller leave the shared state untouched.
     public GameObject PlayerGHPrefab;
     public GameObject PoofPrefab;
     public GameObject SmokePrefab;
@@ -62,34 +60,34 @@ public class xmCECtrl : MonoBehaviour
             GameObject go = new GameObject("CritterEscape");
             CritterEscape critterEscape = go.AddComponent<CritterEscape>();
 
-            CritterEscape.PoofPrefab = this.PoofPrefab;
-            CritterEscape.SmokePrefab = this.SmokePrefab;
-            CritterEscape.sClick = this.sClick;
-            CritterEscape.sPurchase = this.sPurchase;
-            CritterEscape.sAlarmLoop = this.sAlarmLoop;
-            CritterEscape.sHeadphonesTheme = this.sHeadphonesTheme;
-            CritterEscape.sTophatTheme = this.sTophatTheme;
-            CritterEscape.sLevelComplete = this.sLevelComplete;
-            CritterEscape.sLevelFailed = this.sLevelFailed;
-            CritterEscape.sChallengeComplete = this.sChallengeComplete;
-            CritterEscape.sChallengeFailed = this.sChallengeFailed;
-            CritterEscape.sStartMenu = this.sStartMenu;
-            CritterEscape.sSelectMenu = this.sSelectMenu;
-            CritterEscape.sCoins = this.sCoins;
-            CritterEscape.sSuper = this.sSuper;
-            CritterEscape.sCompleteLevel = this.sCompleteLevel;
-            CritterEscape.sGirlLaugh1 = this.sGirlLaugh1;
-            CritterEscape.sGirlLaugh2 = this.sGirlLaugh2;
-            CritterEscape.sGirlLaugh3 = this.sGirlLaugh3;
-            CritterEscape.sOpenTrunk = this.sOpenTrunk;
-            CritterEscape.sOpenDoor = this.sOpenDoor;
-            CritterEscape.sScientistFound = this.sScientistFound;
-            CritterEscape.sChapter0 = this.sChapter0;
-            CritterEscape.sChapter1 = this.sChapter1;
-            CritterEscape.sChapter2 = this.sChapter2;
-            CritterEscape.sChapter3 = this.sChapter3;
-            CritterEscape.sChapter4 = this.sChapter4;
-            CritterEscape.sChapter5 = this.sChapter5;
+            CritterEscape.PoofPrefab = PoofPrefab;
+            CritterEscape.SmokePrefab = SmokePrefab;
+            CritterEscape.sClick = sClick;
+            CritterEscape.sPurchase = sPurchase;
+            CritterEscape.sAlarmLoop = sAlarmLoop;
+            CritterEscape.sHeadphonesTheme = sHeadphonesTheme;
+            CritterEscape.sTophatTheme = sTophatTheme;
+            CritterEscape.sLevelComplete = sLevelComplete;
+            CritterEscape.sLevelFailed = sLevelFailed;
+            CritterEscape.sChallengeComplete = sChallengeComplete;
+            CritterEscape.sChallengeFailed = sChallengeFailed;
+            CritterEscape.sStartMenu = sStartMenu;
+            CritterEscape.sSelectMenu = sSelectMenu;
+            CritterEscape.sCoins = sCoins;
+            CritterEscape.sSuper = sSuper;
+            CritterEscape.sCompleteLevel = sCompleteLevel;
+            CritterEscape.sGirlLaugh1 = sGirlLaugh1;
+            CritterEscape.sGirlLaugh2 = sGirlLaugh2;
+            CritterEscape.sGirlLaugh3 = sGirlLaugh3;
+            CritterEscape.sOpenTrunk = sOpenTrunk;
+            CritterEscape.sOpenDoor = sOpenDoor;
+            CritterEscape.sScientistFound = sScientistFound;
+            CritterEscape.sChapter0 = sChapter0;
+            CritterEscape.sChapter1 = sChapter1;
+            CritterEscape.sChapter2 = sChapter2;
+            CritterEscape.sChapter3 = sChapter3;
+            CritterEscape.sChapter4 = sChapter4;
+            CritterEscape.sChapter5 = sChapter5;
 
             // Zones must exist before CurrentZone is set and before the level count below walks
             // them.
@@ -110,15 +108,15 @@ public class xmCECtrl : MonoBehaviour
             CritterEscape.BuildZoneLibrary();
             // FinalLevel is the total level count over every chapter of every zone; two zones with
             // chapters of 10 and 12 levels give 22.
-            int level = 0;
+            int levelCount = 0;
             foreach( ZoneData zone in CritterEscape.Zones )
             {
                 foreach( ChapterData c in zone.Chapters )
                 {
-                    level += c.Levels.Count;
+                    levelCount += c.Levels.Count;
                 }
             }
-            CritterEscape.FinalLevel = level;
+            CritterEscape.FinalLevel = levelCount;
 
             CritterEscape.HasShownControlSelection = false;
 

@@ -117,15 +117,15 @@ public class xmChapterItem : MonoBehaviour {
             }
             if (m_ChapterId == 5)
             {
-                int countd = 0;
+                int starTotal = 0;
                 // Star arrays are indexed from 1, so index 0 is skipped in every sum.
-                for (int i5 = 1; i5 < xmGameData.level5StarNum.Length; i5++)
+                for (int i = 1; i < xmGameData.level5StarNum.Length; i++)
                 {
-                    countd += xmGameData.level5StarNum[i5];
+                    starTotal += xmGameData.level5StarNum[i];
                 }
                 // The chapter 5 total is not multiplied by 3, unlike chapters 1 to 4, whose
                 // maximum is three stars per level; 10 levels there show "n/30".
-                m_CurrentStarts.Text = countd + "/" + xmGameData.chapter5LevelNum;
+                m_CurrentStarts.Text = starTotal + "/" + xmGameData.chapter5LevelNum;
             }
             else if (m_ChapterId == 4)
             {
@@ -133,12 +133,12 @@ public class xmChapterItem : MonoBehaviour {
                 {
                     xmGameData.chapter4LevelDatas[1] = 5;
                 }
-                int countd = 0;
-                for (int i5 = 1; i5 < xmGameData.level4StarNum.Length; i5++)
+                int starTotal = 0;
+                for (int i = 1; i < xmGameData.level4StarNum.Length; i++)
                 {
-                    countd += xmGameData.level4StarNum[i5];
+                    starTotal += xmGameData.level4StarNum[i];
                 }
-                m_CurrentStarts.Text = countd + "/" + xmGameData.chapter4LevelNum * 3;
+                m_CurrentStarts.Text = starTotal + "/" + xmGameData.chapter4LevelNum * 3;
             }
             else if (m_ChapterId == 3)
             {
@@ -146,12 +146,12 @@ public class xmChapterItem : MonoBehaviour {
                 {
                     xmGameData.chapter3LevelDatas[1] = 5;
                 }
-                int countd = 0;
-                for (int i3 = 1; i3 < xmGameData.level3StarNum.Length; i3++)
+                int starTotal = 0;
+                for (int i = 1; i < xmGameData.level3StarNum.Length; i++)
                 {
-                    countd += xmGameData.level3StarNum[i3];
+                    starTotal += xmGameData.level3StarNum[i];
                 }
-                m_CurrentStarts.Text = countd + "/" + xmGameData.chapter3LevelNum * 3;
+                m_CurrentStarts.Text = starTotal + "/" + xmGameData.chapter3LevelNum * 3;
             }
             else if (m_ChapterId == 2)
             {
@@ -159,21 +159,21 @@ public class xmChapterItem : MonoBehaviour {
                 {
                     xmGameData.chapter2LevelDatas[1] = 5;
                 }
-                int countd = 0;
-                for (int i2 = 1; i2 < xmGameData.level2StarNum.Length; i2++)
+                int starTotal = 0;
+                for (int i = 1; i < xmGameData.level2StarNum.Length; i++)
                 {
-                    countd += xmGameData.level2StarNum[i2];
+                    starTotal += xmGameData.level2StarNum[i];
                 }
-                m_CurrentStarts.Text = countd + "/" + xmGameData.chapter2LevelNum * 3;
+                m_CurrentStarts.Text = starTotal + "/" + xmGameData.chapter2LevelNum * 3;
             }
             else if (m_ChapterId == 1)
             {
-                int countd = 0;
-                for (int i1 = 1; i1 < xmGameData.level1StarNum.Length; i1++)
+                int starTotal = 0;
+                for (int i = 1; i < xmGameData.level1StarNum.Length; i++)
                 {
-                    countd += xmGameData.level1StarNum[i1];
+                    starTotal += xmGameData.level1StarNum[i];
                 }
-                m_CurrentStarts.Text = countd + "/" + xmGameData.chapter1LevelNum * 3;
+                m_CurrentStarts.Text = starTotal + "/" + xmGameData.chapter1LevelNum * 3;
             }
         }
         m_ChapterName.Text = xmGameData.chapterNames[m_ChapterId];

@@ -75,16 +75,15 @@ public class xmGameEnd : MonoBehaviour
 
 	public void Init()
 	{
-		this.evaluateTitle1.Text = "完成关卡";
-		this.evaluateTitle2.Text = "宝石";
-		this.evaluateTitle3.Text = "成就";
+		evaluateTitle1.Text = "完成关卡";
+		evaluateTitle2.Text = "宝石";
+		evaluateTitle3.Text = "成就";
 
 		// Reaching this screen means the level was finished, so goal 1 always counts.
 		evaluateNodes[1] = true;
 		
 		evaluateNodes[3] = false;//完成本关3条件
-		if (!xmGameData.getCrystal) {
-		} else {
+		if (xmGameData.getCrystal) {
 			evaluateNodes[2] = true;
 		}//完成本关2条件
 		// Goal 3 depends on the challenge type: 1 means never seen by enemies, 2 means at least
@@ -107,91 +106,84 @@ public class xmGameEnd : MonoBehaviour
 				evaluateNodes[3] = true;
 			}
 		}
-		int num = 0;
+		int goalsMet = 0;
 		for (int i = 1; i < evaluateNodes.Length; i++) {
 			if (evaluateNodes[i]) {
-				num++;
+				goalsMet++;
 			}
 		}
 		// The count of 0 to 3 goals sets the stars, the results title and how many idols animate.
 		// For example, finishing the level and finding the gem without meeting the challenge gives
 		// 2.
-		xmGameData.evaluateCount = num;	
+		xmGameData.evaluateCount = goalsMet;	
 		// This must run before SaveLevelData further down, so the new stars and unlocks are saved.
-		UnlockNextLevel(num);
+		UnlockNextLevel(goalsMet);
 		if (evaluateNodes[1] && evaluateNodes[2] && evaluateNodes[3]) {
 			// The first full clear writes a PlayerPrefs key for the scene and queues the reward.
 			// Later full clears can only open the box while the level is still listed in
 			// treasureCanGotLevel.
 			if (!PlayerPrefs.HasKey(Application.loadedLevelName)) {
 				PlayerPrefs.SetInt(Application.loadedLevelName, 1);
-				this.giftBox.SpriteName = "GamingUI(34)";
-				this.Tip_Lab.Text = "有奖品可领取！";
-				this.Tip_Lab2.Text = string.Empty;
-				this.tip1.IsVisible = true;
-				this.getGiftButton.IsEnabled = true;
+				giftBox.SpriteName = "GamingUI(34)";
+				Tip_Lab.Text = "有奖品可领取！";
+				Tip_Lab2.Text = string.Empty;
+				tip1.IsVisible = true;
+				getGiftButton.IsEnabled = true;
 				instance.setTreasureCanGet(xmGameData.selectChapterNum, xmGameData.selectLevelNum, false);
-			} else if (xmGameData.treasureCanGotLevel.Contains(string.Concat(new object[]
+			} else if (xmGameData.treasureCanGotLevel.Contains(xmGameData.selectChapterNum + " " + xmGameData.selectLevelNum + ";"))
 			{
-				string.Empty,
-				xmGameData.selectChapterNum,
-				" ",
-				xmGameData.selectLevelNum,
-				";"
-			})))
-			{
-				this.giftBox.SpriteName = "GamingUI(34)";
-				this.Tip_Lab.Text = "有奖品可领取！";
-				this.Tip_Lab2.Text = string.Empty;
-				this.tip1.IsVisible = true;
-				this.getGiftButton.IsEnabled = true;
+				giftBox.SpriteName = "GamingUI(34)";
+				Tip_Lab.Text = "有奖品可领取！";
+				Tip_Lab2.Text = string.Empty;
+				tip1.IsVisible = true;
+				getGiftButton.IsEnabled = true;
 				Debug.Log("Second Time Can Open Box @@ treasureCanGotLevel treasure--------- can got");
 			}
 			else
 			{
-				this.Tip_Lab.Text = "宝藏已经被您取走了！";
-				this.Tip_Lab2.Text = string.Empty;
-				this.giftBox.SpriteName = "GamingUI(36)";
-				this.getGiftButton.IsEnabled = false;
+				Tip_Lab.Text = "宝藏已经被您取走了！";
+				Tip_Lab2.Text = string.Empty;
+				giftBox.SpriteName = "GamingUI(36)";
+				getGiftButton.IsEnabled = false;
 				Debug.Log("Second Time Can Open Box @@ treasureCanGotLevel Treasure-------- got");
 			}
 		}
 		else
 		{
-			this.tip1.IsVisible = true;
-			this.Tip_Lab.Text = "想获得宝藏，需要获得";
-			this.Tip_Lab2.Text = "本关的3个神像哦！";
-			this.giftBox.SpriteName = "GamingUI(36)";
-			this.getGiftButton.IsEnabled = false;
+			tip1.IsVisible = true;
+			Tip_Lab.Text = "想获得宝藏，需要获得";
+			Tip_Lab2.Text = "本关的3个神像哦！";
+			giftBox.SpriteName = "GamingUI(36)";
+			getGiftButton.IsEnabled = false;
 		}
 		xmGameData.SaveLevelData();
 		// evaluateTitle must have entries for indexes 0 to 3.
-		this.endTitleName.Text = xmGameData.evaluateTitle[num];
+		endTitleName.Text = xmGameData.evaluateTitle[goalsMet];
 		if (evaluateNodes[1])
 		{
-			this.nodeSprite1.SpriteName = "Hook";
+			nodeSprite1.SpriteName = "Hook";
 		}
 		else
 		{
-			this.nodeSprite1.SpriteName = "no hook";
+			nodeSprite1.SpriteName = "no hook";
 		}
 		if (evaluateNodes[2])
 		{
-			this.nodeSprite2.SpriteName = "Hook";
+			nodeSprite2.SpriteName = "Hook";
 		}
 		else
 		{
-			this.nodeSprite2.SpriteName = "no hook";
+			nodeSprite2.SpriteName = "no hook";
 		}
 		if (evaluateNodes[3])
 		{
-			this.nodeSprite3.SpriteName = "Hook";
+			nodeSprite3.SpriteName = "Hook";
 		}
 		else
 		{
-			this.nodeSprite3.SpriteName = "no hook";
+			nodeSprite3.SpriteName = "no hook";
 		}
-		this.ShowIdil();
+		ShowIdil();
 		xmAnalysis.tw_CompleteGame();
 		if (xmGameUI.instance.usedItem1Num > 0)
 		{
@@ -221,7 +213,7 @@ public class xmGameEnd : MonoBehaviour
 	{
 		// The key format "chapter level;" must match the string built in Init. For example,
 		// chapter 2, level 5 gives "2 5;".
-		string item = string.Empty + chapter + " " + level + ";";
+		string item = chapter + " " + level + ";";
 		if (isGot)
 		{
 			xmGameData.treasureCanGotLevel.Remove(item);
@@ -236,8 +228,8 @@ public class xmGameEnd : MonoBehaviour
 
 	public void CloseGiftBox()
 	{
-		this.giftBox.SpriteName = "GamingUI(36)";
-		this.tip1.IsVisible = false;
+		giftBox.SpriteName = "GamingUI(36)";
+		tip1.IsVisible = false;
 	}
 
 	public void ShowIdil()
@@ -287,15 +279,15 @@ public class xmGameEnd : MonoBehaviour
 	/// The saved star count only goes up and is never lowered. Finishing a level unlocks the next
 	/// one by writing 5, and the last level of a chapter unlocks level 1 of the next chapter.
 	/// </summary>
-	private void UnlockNextLevel(int k)
+	private void UnlockNextLevel(int stars)
 	{
 		CritterEscape.LevelFailCount = 0;
 		CritterEscape.isDisplaySuperMsg = false;
 		if (xmGameData.selectChapterNum == 1)
 		{
-			if (xmGameData.level1StarNum[xmGameData.GetChapterLevelNum(1)] <= k)
+			if (xmGameData.level1StarNum[xmGameData.GetChapterLevelNum(1)] <= stars)
 			{
-				xmGameData.level1StarNum[xmGameData.GetChapterLevelNum(1)] = k;
+				xmGameData.level1StarNum[xmGameData.GetChapterLevelNum(1)] = stars;
 			}
 			// Chapter 1 indexes by selectLevelNum directly, while the other chapters use
 			// GetChapterLevelNum.
@@ -310,9 +302,9 @@ public class xmGameEnd : MonoBehaviour
 		}
 		else if (xmGameData.selectChapterNum == 2)
 		{
-			if (xmGameData.level2StarNum[xmGameData.GetChapterLevelNum(2)] <= k)
+			if (xmGameData.level2StarNum[xmGameData.GetChapterLevelNum(2)] <= stars)
 			{
-				xmGameData.level2StarNum[xmGameData.GetChapterLevelNum(2)] = k;
+				xmGameData.level2StarNum[xmGameData.GetChapterLevelNum(2)] = stars;
 			}
 			if (xmGameData.selectLevelNum < 72)
 			{
@@ -325,9 +317,9 @@ public class xmGameEnd : MonoBehaviour
 		}
 		else if (xmGameData.selectChapterNum == 3)
 		{
-			if (xmGameData.level3StarNum[xmGameData.GetChapterLevelNum(3)] <= k)
+			if (xmGameData.level3StarNum[xmGameData.GetChapterLevelNum(3)] <= stars)
 			{
-				xmGameData.level3StarNum[xmGameData.GetChapterLevelNum(3)] = k;
+				xmGameData.level3StarNum[xmGameData.GetChapterLevelNum(3)] = stars;
 			}
 			if (xmGameData.selectLevelNum < 108)
 			{
@@ -340,9 +332,9 @@ public class xmGameEnd : MonoBehaviour
 		}
 		else if (xmGameData.selectChapterNum == 4)
 		{
-			if (xmGameData.level4StarNum[xmGameData.GetChapterLevelNum(4)] <= k)
+			if (xmGameData.level4StarNum[xmGameData.GetChapterLevelNum(4)] <= stars)
 			{
-				xmGameData.level4StarNum[xmGameData.GetChapterLevelNum(4)] = k;
+				xmGameData.level4StarNum[xmGameData.GetChapterLevelNum(4)] = stars;
 			}
 			// Chapter 4 has no following chapter to unlock.
 			if (xmGameData.selectLevelNum < 163)

@@ -1767,9 +1767,6 @@ public class CEPlayer : CECharacter
                 }
 				StopCoroutine("Ghost");
 				StopCoroutine("GhostTimer");
-				StopCoroutine("GhostTimer");
-				StopCoroutine("GhostTimer");
-				StopCoroutine("GhostTimer");
 			}
 			Invoke("PlayGhostSoundDelay", 0.3f);
 			StartCoroutine("Ghost");
@@ -1796,7 +1793,7 @@ public class CEPlayer : CECharacter
 		if (Screen.width >= 960 && StealthPrints == null)
 		{
 			StealthPrints = Instantiate(Resources.Load("Effects/StealthFootprints")) as GameObject;
-            StealthPrints.GetComponent<StealthFootprints>().Owner = this.gameObject;
+            StealthPrints.GetComponent<StealthFootprints>().Owner = gameObject;
 		}
 		StealthMode = true;
 		CritterEscape.Alarmed = false;
@@ -1813,7 +1810,7 @@ public class CEPlayer : CECharacter
 		if (StealthPrints == null)
 		{
 			StealthPrints = Instantiate(Resources.Load("Effects/StealthFootprints")) as GameObject;
-            StealthPrints.GetComponent<StealthFootprints>().Owner = this.gameObject;
+            StealthPrints.GetComponent<StealthFootprints>().Owner = gameObject;
 		}
 		StealthMode = true;
 		CritterEscape.Alarmed = false;
@@ -2025,7 +2022,6 @@ public class CEPlayer : CECharacter
 		MightyMuckActive = true;
 		InfiniHulkActive = true;
 		InfiniLightningActive = true;
-		pifengMat.enabled = true;
 		AddPoofEffect();
 		if (DashTrail == null)
 		{
@@ -2211,7 +2207,7 @@ public class CEPlayer : CECharacter
 	public void HulkAttack(Transform target)
 	{
 		GameObject Hit = Instantiate(pHulkHit, target.position + (Vector3.up * target.collider.bounds.size.y), Quaternion.identity) as GameObject;
-		Hit.transform.parent = target.transform;
+		Hit.transform.parent = target;
 	}
 	
 	IEnumerator DoHulkAttack()
@@ -2332,10 +2328,10 @@ public class CEPlayer : CECharacter
 					case AnimationStates.RUN:
 						// For example, Speed 10, BonusSpeed 0, SpeedMod 0.4 and RunSpeed 10 give
 						// 0.4. That is under 0.5, so the walk clip plays at 1.2x.
-						float runSpeed = (Speed + BonusSpeed) * SpeedMod / RunSpeed;
-						currentPlayer.animation["reg_walk"].speed = runSpeed + 0.8f;
-						currentPlayer.animation["run"].speed = runSpeed;
-						currentPlayer.animation["scaredrun"].speed = runSpeed;
+						float animSpeed = (Speed + BonusSpeed) * SpeedMod / RunSpeed;
+						currentPlayer.animation["reg_walk"].speed = animSpeed + 0.8f;
+						currentPlayer.animation["run"].speed = animSpeed;
+						currentPlayer.animation["scaredrun"].speed = animSpeed;
 						if (DisguiseMode == false && GaseousMode == false && Assailants.Count > 0)
 						{
 							if (CritterEscape.challangeData.gameType == 1)
@@ -2357,7 +2353,7 @@ public class CEPlayer : CECharacter
 								currentPlayer.animation.Play("scaredrun");
 							}
 						}
-						else if (runSpeed > 0.5f)
+						else if (animSpeed > 0.5f)
 						{
 							currentPlayer.animation.CrossFade("run", 0.15f);
 						}
@@ -2463,7 +2459,7 @@ public class CEPlayer : CECharacter
 	IEnumerator ActivateDoTriforceAnimTemp(Transform t)
 	{
 		// Saved before Speed is zeroed so the same value can be restored after 3 s.
-		float spd = Speed;
+		float savedSpeed = Speed;
 		IsFrozen = true;
 		
 		Speed = 0;
@@ -2502,7 +2498,7 @@ public class CEPlayer : CECharacter
 		
 		IsFrozen = false;
 		
-		Speed = spd;
+		Speed = savedSpeed;
 		
 		if (MightyMuckActive)
 		{
@@ -2528,9 +2524,9 @@ public class CEPlayer : CECharacter
 	
 	private void AddTransformEffect()
 	{
-		GameObject Transform = Instantiate(Resources.Load("Effects/Transform")) as GameObject;
-		Transform.transform.position = CachedTransform.position;
-		Transform.transform.parent = CachedTransform;
+		GameObject transformEffect = Instantiate(Resources.Load("Effects/Transform")) as GameObject;
+		transformEffect.transform.position = CachedTransform.position;
+		transformEffect.transform.parent = CachedTransform;
 	}
 	
 	IEnumerator FootstepsRoutine()
@@ -2604,15 +2600,14 @@ public class CEPlayer : CECharacter
 		
 		if (CritterEscape.CurrentChapter == 6)
 		{
-			// Ground mask for the collision and static layers. The & 31 keeps the shift within the
-			// 32 bits of an int.
-			int theResults = 1 << REGame.CollisionLayer;
-			theResults |= 1 << (REGame.StaticObjectsLayer & 31);
+			// Ground mask for the collision and static layers.
+			int groundMask = 1 << REGame.CollisionLayer;
+			groundMask |= 1 << REGame.StaticObjectsLayer;
 			
 			RaycastHit groundCheck;
 			// In chapter 6, casts up to 10 units below along the local down. The critter is tilted
 			// to the ground normal while its heading is kept.
-			if (Physics.Raycast(CachedTransform.position, -CachedTransform.up, out groundCheck, 10, theResults))
+			if (Physics.Raycast(CachedTransform.position, -CachedTransform.up, out groundCheck, 10, groundMask))
 			{
 				Quaternion quatRot = Quaternion.FromToRotation(Vector3.up, groundCheck.normal);
 				CachedTransform.rotation = quatRot * Quaternion.AngleAxis(CachedTransform.rotation.eulerAngles.y, Vector3.up);
@@ -2653,7 +2648,7 @@ public class CEPlayer : CECharacter
 			}
 			else 
 			{
-				Vector3 lastPOne = CachedTransform.position;
+				Vector3 positionBeforeMove = CachedTransform.position;
 				
 				float currentMove = ((Speed + BonusSpeed) * SpeedMod) * Time.deltaTime;
 				
@@ -2663,7 +2658,7 @@ public class CEPlayer : CECharacter
 				CritterEscape.TotalDistanceTraveled += currentMove;
 				DistanceTraveled += currentMove;
 				
-				float moveMag = Mathf.Abs((CachedTransform.position - lastPOne).sqrMagnitude);
+				float moveMag = (CachedTransform.position - positionBeforeMove).sqrMagnitude;
 				
 				// The ratio of squared actual movement to squared intended movement. For example,
 				// intended 1 and actual 0.5 gives 0.25. If the intended move is 0 the result is
@@ -2674,7 +2669,7 @@ public class CEPlayer : CECharacter
 				// is added. For example, with a ratio of 0.25 it is 0.7 * 1 * 0.75 = 0.525.
 				if (moveScale < 0.9f)
 				{					
-					Vector3 directionVelo = (CachedTransform.position - lastPOne).normalized;
+					Vector3 directionVelo = (CachedTransform.position - positionBeforeMove).normalized;
 
 					CC.Move(directionVelo * 0.7f * currentMove * (1 - moveScale));
 				}
